@@ -1,3 +1,4 @@
+namespace Flowgorithm;
 using System;
 using System.Globalization;
 

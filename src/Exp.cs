@@ -8,7 +8,7 @@ using System.Globalization;
 namespace Flowgorithm
 {
     [ComVisible(false)]
-    internal static class Exp
+    public static class Exp
     {
         #region Helper Classes
 
@@ -24,7 +24,7 @@ namespace Flowgorithm
             /// <returns>Index where the number was appended</returns>
             public int Add(int number)
             {
-                return base.Add(number);
+                return base.Add((long)number);
             }
             /// <summary>
             /// Get number at given index
@@ -772,7 +772,7 @@ namespace Flowgorithm
                 isArray = false;
                 isOverflow = data < IntegerMin || data > IntegerMax;
                 Type = BaseType.Integer;
-                this.data = ConvertString((double)data);
+                this.data = data.ToString(NumberFormat);
             }
 
             public Boolean IsArray
@@ -1240,7 +1240,7 @@ namespace Flowgorithm
                 else
                 {
                     index = (int)list.IntegerList[0];
-                    if (source.Instance.IsValidSubscript(index))
+                    if (index == list.IntegerList[0] && source.Instance.IsValidSubscript(index))
                     {
                         result.Status = new Status.Data();
                         result.Instance = source.Instance[index];
@@ -1249,7 +1249,7 @@ namespace Flowgorithm
                     {
                         // Max is the highest valid index. For example, an array of size 5 reports
                         // Max 4.
-                        result.Status = new Status.Data(Status.Code.BadSubscript, new Status.Field("Max", source.Instance.Count - 1), new Status.Field("Value", index));
+                        result.Status = new Status.Data(Status.Code.BadSubscript, new Status.Field("Max", source.Instance.Count - 1), new Status.Field("Value", list.IntegerList[0]));
                     }
                 }
             }
@@ -2433,7 +2433,7 @@ namespace Flowgorithm
                     else
                     {
                         // Truncates toward zero, so Int(-2.7) gives -2 and Int(2.7) gives 2.
-                        return new EvaluateResult(new Instance((long)((int)values[0].ToReal())));
+                        return new EvaluateResult(new Instance(checked((long)values[0].ToReal())));
                     }
                 }
                 catch (OverflowException)
@@ -4455,7 +4455,7 @@ namespace Flowgorithm
             {
                 queue = new Queue();
                 Name = name;
-                UserDefined = true;
+                UserDefined = userDefined;
                 Mode = AccessMode.Closed;
                 Request = false;
                 RequestType = BaseType.None;
@@ -4492,6 +4492,7 @@ namespace Flowgorithm
             /// </summary>
             public Boolean Open(string path, AccessMode mode)
             {
+                Status = new Status.Data();
                 if (Mode != AccessMode.Closed)
                     Status = new Status.Data(Exp.Status.Code.FileAlreadyOpen,
                         new Status.Field("Current Mode", Exp.Status.Type.Name, Mode.ToString()));
@@ -4569,7 +4570,7 @@ namespace Flowgorithm
                 else if (Mode != AccessMode.Write)
                     Status = new Status.Data(Exp.Status.Code.FileInvalidMode,
                         new Status.Field("Current Mode", Exp.Status.Type.Name, Mode.ToString()),
-                        new Status.Field("Attempted Mode", Exp.Status.Type.Name, "Read"));
+                        new Status.Field("Attempted Mode", Exp.Status.Type.Name, "Write"));
                 else
                 {
                     dumpWriteQueue();

@@ -1,3 +1,4 @@
+namespace Flowgorithm;
 using System;
 using System.IO;
 using System.Drawing;
@@ -5,7 +6,7 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Collections;
 
-internal static class Flowchart {
+public static class Flowchart {
 	/****************************
 	 * Flowcharts
 	 ****************************/

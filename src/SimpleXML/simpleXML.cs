@@ -686,7 +686,7 @@ class FileReader
             // found is never set, so the loop scans the whole table and the count covers every
             // delimiter with this prefix.
             for (int i = 0; found == null && i < list.Count; i++)
-                if ((list[i] as TokenLookup).Text.StartsWith(partial, System.StringComparison.InvariantCultureIgnoreCase))
+                if ((list[i] as TokenLookup).Text.StartsWith(partial, System.StringComparison.OrdinalIgnoreCase))
                     count++;
             return count;
         }

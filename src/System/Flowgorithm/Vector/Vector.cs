@@ -7,10 +7,10 @@ using System.Windows.Forms;
 using System.IO;
 
 
-namespace System.Flowgorithm.Vector
+namespace Flowgorithm
 {
 	#region Class Vetcor
-    static class Vector
+    public static class Vector
 	{
 		#region EMF Section
 							
