@@ -1,6 +1,7 @@
 namespace SimpleXML
 {
 using System;
+using Flowgorithm;
 using System.Collections;
 
 
