@@ -330,7 +330,7 @@ namespace Flowgorithm
                 }
                 i++;
             }
-            ItemClicked?.Invoke(value, new EventArgs());
+            ItemClicked?.Invoke(value, e);
         }
 
         private class ControlItem

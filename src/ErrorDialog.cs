@@ -1,5 +1,5 @@
-using Exp;
-using GUI;
+using static Flowgorithm.Exp;
+using static Flowgorithm.GUI;
 using System;
 using System.ComponentModel;
 using System.Drawing;

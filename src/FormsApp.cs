@@ -1002,6 +1002,7 @@ namespace Flowgorithm
 
             // setup Main
             Main.SetupProgram(Main.Program, Main.ChartStyle, Main.ColorScheme, Main.Translation);
+            UpdateShapeImages();
 
             GUI.Startup = false;
         }

@@ -280,6 +280,10 @@ namespace Flowgorithm
       {
         currentFunction = sender as Stm.Function;
       }
+      if (e is MouseEventArgs && (e as MouseEventArgs).Clicks == 2)
+      {
+        lstFunctions_DoubleClick(sender, e);
+      }
     }
 
     /// <summary>

@@ -912,6 +912,7 @@ namespace Flowgorithm
       catch (Exception e)
       {
         // An external exception?  Yikes.  Tell the user, but don't crash.
+        Main.Program.Stop();
         CurrentState = ExecuteState.Stopped;
         NotifyRunState(CurrentState);
         Exp.Status.Data resultCatch;
@@ -1442,11 +1443,8 @@ namespace Flowgorithm
         // left edge.
         if (top + height > area.Bottom) { top = area.Bottom - height; }
         if (left + width > area.Right) { left = area.Right - width; }
-        // Clamping to 0 rather than area.Left only lands on the work area when it starts at the
-        // origin; a monitor to the right or left of the primary one would have the window pulled
-        // back to screen coordinate 0.
-        if (left < area.Left) { left = 0; }
-        if (top < area.Top) { top = 0; }
+        if (left < area.Left) { left = area.Left; }
+        if (top < area.Top) { top = area.Top; }
         return new Rectangle(left, top, width, height);
       }
 
@@ -2406,12 +2404,14 @@ namespace Flowgorithm
 
       public override void Refresh()
       {
+        Main.Program.Font = FormsApp.FontGUI(FontSize[fontIndex]);
         Main.Program.Refresh(false);
         ContentUpdated(Main.Program.Image);
       }
 
       public void Refresh(bool force)
       {
+        Main.Program.Font = FormsApp.FontGUI(FontSize[fontIndex]);
         Main.Program.Refresh(force);
         ContentUpdated(Main.Program.Image);
       }

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Flowgorithm.GUI;
+using static Flowgorithm.GUI;
 namespace Flowgorithm {
     internal partial class LayoutChooser : Form {
         public Layout Choice;

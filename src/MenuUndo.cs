@@ -76,7 +76,6 @@ namespace Flowgorithm
         void setupColors()
         {
             Flowchart.Style style = Main.ColorScheme["Page"];
-            Flowchart.Style text = Main.ColorScheme["menu"];
 
             // The background image is sized from the form, so setupSize must already have run.
             this.lblBackground.Size = this.Size;
