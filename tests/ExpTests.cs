@@ -12,32 +12,6 @@ namespace Flowgorithm.Tests
     /// </summary>
     public class ExpTests
     {
-        /// <summary>Root expression that keeps the value its single operand evaluated to.</summary>
-        class Capture : IExpression
-        {
-            readonly ExpressionList subs = new ExpressionList();
-            public Instance Value;
-            public Capture(IExpression expression) { subs.Add(expression); }
-            public ExpressionList SubExpressions => subs;
-            public Status.Data Initialize(ScopeEnviron environ, Instance values) => new Status.Data();
-            public EvaluateResult Evaluate(int count, ScopeEnviron environ, Instance values)
-            {
-                Value = values[0];
-                return new EvaluateResult(values[0]);
-            }
-            public ConfirmResult Confirm(ScopeEnviron environ, Instance values, Instance evaluated) => new ConfirmResult();
-        }
-
-        static (Instance Value, Status.Code Code) Run(IExpression expression, ScopeEnviron global = null)
-        {
-            var capture = new Capture(expression);
-            var interpreter = new Interpeter { RootExpression = capture };
-            interpreter.Start(global ?? new ScopeEnviron(), "Main");
-            Status.Data status;
-            do status = interpreter.Execute(); while (status.Code == Status.Code.Ok);
-            return (capture.Value, status.Code);
-        }
-
         static Instance I(long n) => new Instance(n.ToString(), BaseType.Integer);
         static Instance R(string n) => new Instance(n, BaseType.Real);
         static Instance S(string s) => new Instance(s);
@@ -74,7 +48,7 @@ namespace Flowgorithm.Tests
         [MemberData(nameof(Operators))]
         public void OperatorsFollowTheirTypeRules(string name, IExpression expression, string expected, Status.Code code)
         {
-            var (value, status) = Run(expression);
+            var (value, status) = Interpret.Run(expression);
             Assert.True(code == status, name + ": " + status);
             if (expected != null)
                 Assert.True(expected == value.ToString(), name + ": " + value);
@@ -104,7 +78,7 @@ namespace Flowgorithm.Tests
         [MemberData(nameof(Functions))]
         public void IntrinsicFunctionsCheckTheirArguments(string name, IExpression expression, string expected, Status.Code code)
         {
-            var (value, status) = Run(expression);
+            var (value, status) = Interpret.Run(expression);
             Assert.True(code == status, name + ": " + status);
             if (expected != null)
                 Assert.True(expected == value.ToString(), name + ": " + value);
@@ -127,9 +101,9 @@ namespace Flowgorithm.Tests
         {
             var global = new ScopeEnviron();
             global.LocalVariables.Add(new Variable("a", 3, BaseType.Integer, VariableCategory.Local));
-            Assert.Equal(Status.Code.BadSubscript, Run(new Get("a", I(3)), global).Code);
-            Assert.Equal(Status.Code.BadSubscript, Run(new Get("a", I(4294967296)), global).Code);
-            Assert.Equal(Status.Code.VarNotDeclared, Run(new Get("b"), global).Code);
+            Assert.Equal(Status.Code.BadSubscript, Interpret.Run(new Get("a", I(3)), global).Code);
+            Assert.Equal(Status.Code.BadSubscript, Interpret.Run(new Get("a", I(4294967296)), global).Code);
+            Assert.Equal(Status.Code.VarNotDeclared, Interpret.Run(new Get("b"), global).Code);
         }
 
         [Fact]

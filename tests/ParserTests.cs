@@ -4,40 +4,16 @@ namespace Flowgorithm.Tests
 {
     public class ParserTests
     {
-        // Keeps the value of the one expression it holds, so a run through the interpreter can be read.
-        class Capture : Exp.IExpression
-        {
-            public Exp.Instance Value;
-            readonly Exp.ExpressionList subs = new Exp.ExpressionList(1);
-            public Capture(Exp.IExpression expression) { subs[0] = expression; }
-            public Exp.ExpressionList SubExpressions { get { return subs; } }
-            public Exp.Status.Data Initialize(Exp.ScopeEnviron environ, Exp.Instance values) { return new Exp.Status.Data(); }
-            public Exp.EvaluateResult Evaluate(int count, Exp.ScopeEnviron environ, Exp.Instance values)
-            {
-                Value = values[0];
-                return new Exp.EvaluateResult(values[0]);
-            }
-            public Exp.ConfirmResult Confirm(Exp.ScopeEnviron environ, Exp.Instance values, Exp.Instance value) { return new Exp.ConfirmResult(); }
-        }
-
         static string Run(string text)
         {
             var parser = new ExpConverter();
             parser.Parse(text);
             Assert.False(parser.Status.IsError, text);
-            var capture = new Capture(parser.Expression);
             var global = new Exp.ScopeEnviron();
             global.LocalVariables.Add(new Exp.Variable("x", "5", Exp.BaseType.Integer, Exp.VariableCategory.Local));
-            var interpreter = new Exp.Interpeter();
-            interpreter.RootExpression = capture;
-            interpreter.Start(global, "Main");
-            Exp.Status.Data status;
-            do
-            {
-                status = interpreter.Execute();
-            } while (status.Code == Exp.Status.Code.Ok);
-            Assert.Equal(Exp.Status.Code.Complete, status.Code);
-            return capture.Value.ToString();
+            var (value, code) = Interpret.Run(parser.Expression, global);
+            Assert.Equal(Exp.Status.Code.Complete, code);
+            return value.ToString();
         }
 
         [Theory]
