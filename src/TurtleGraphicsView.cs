@@ -659,15 +659,15 @@ namespace Flowgorithm
                 }
                 code.Append("fd "+cmd.Value.ToString());
                   break;
-                // A turn of exactly 0 is written as "lt 0".
+                // A turn of exactly 0 is written as "rt 0".
                 case ActionCode.Turn:
                   if (cmd.Value > 0)
                   {
-                  code.Append("rt " + cmd.Value.ToString());
+                  code.Append("lt " + cmd.Value.ToString());
                   }
                   else
                   {
-                  code.Append("lt " + Math.Abs(cmd.Value).ToString());
+                  code.Append("rt " + Math.Abs(cmd.Value).ToString());
                   }                  
                   break;
                 case ActionCode.Angle:
