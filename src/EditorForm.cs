@@ -29,7 +29,6 @@ namespace Flowgorithm
         }
 
         string filename;
-        int savedChange;
         bool isWorking;
         bool wasSelected;
         bool controlPressed;
@@ -286,7 +285,6 @@ namespace Flowgorithm
         {
             FormsApp.SetFontAndScale(this);
             FormsApp.SetColors(this);
-            savedChange = Main.Program.ChangeSeqNumber;
             ApplySettings();
         }
 
@@ -499,7 +497,7 @@ namespace Flowgorithm
 
         bool isChanged
         {
-            get { return Main.Program.ChangeSeqNumber != savedChange; }
+            get { return Main.Program.IsChanged; }
         }
 
         string fileFilter
@@ -535,7 +533,6 @@ namespace Flowgorithm
             {
                 GUI.Reset();
                 FormsApp.CurrentFilePath = "";
-                savedChange = Main.Program.ChangeSeqNumber;
                 GUI.ClearViews();
                 rebuildFunctions();
                 GUI.Refresh(true);
@@ -572,7 +569,6 @@ namespace Flowgorithm
                 Main.Program.ClearSelection();
                 FormsApp.CurrentFilePath = path;
                 FormsApp.MRUAdd(path);
-                savedChange = Main.Program.ChangeSeqNumber;
                 GUI.ClearViews();
             }
             catch (Exception ex)
@@ -613,7 +609,6 @@ namespace Flowgorithm
                 Main.Program.Save(path);
                 FormsApp.CurrentFilePath = path;
                 FormsApp.MRUAdd(path);
-                savedChange = Main.Program.ChangeSeqNumber;
                 rebuildRecent();
                 return true;
             }
