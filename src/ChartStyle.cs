@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
-using Flowchart;
+using static Flowgorithm.Flowchart;
 
 namespace Flowgorithm
 {
@@ -153,9 +153,7 @@ namespace Flowgorithm
 			Author = original.Author;
 			About = original.About;
 			Date = original.Date;
-			// Only Type and Caption are carried over; SaveToFile becomes true for every copied
-			// entry, including Breakpoint, so a copy would write Breakpoint to its INI.
-			for (int i=0; i<original.Count; i++) Add(original.NameAt(i), new ChartShapeConfig(original[i].Type, original[i].Caption));
+			for (int i=0; i<original.Count; i++) Add(original.NameAt(i), new ChartShapeConfig(original[i]));
 		}
 
 		/// <summary>
@@ -204,9 +202,7 @@ namespace Flowgorithm
 			// says.
 			this["Breakpoint"] = new ChartShapeConfig("Stop Sign", "Terse", false);
 			addIfMissing("Comment",		"Comment",		"Terse",	true);
-			// "Pencil" has no case in nameToShapeType, so this default resolves to Rectangle
-			// through the fallback branch.
-			addIfMissing("Forward",		"Pencil",		"Verbose",	true);
+			addIfMissing("Forward",		"Forward",		"Verbose",	true);
 			addIfMissing("Turn",		"Arrow Duel",	"Verbose",	true);
 			addIfMissing("Home",		"Home",			"Terse",	true);
 			addIfMissing("Open",		"Open",			"Verbose",	true);

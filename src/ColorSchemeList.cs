@@ -1,4 +1,4 @@
-using Flowchart;
+using static Flowgorithm.Flowchart;
 
 namespace Flowgorithm
 {

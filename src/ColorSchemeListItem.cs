@@ -1,6 +1,6 @@
 namespace Flowgorithm
 {
-    public class ColorSchemeListItem
+    internal class ColorSchemeListItem
     {
         public string Label;
         public ColorScheme Scheme;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.IO;
-using Exp = EL.Com.Expression;
-using Stm = EL.Com.Statement;
 
 namespace Flowgorithm
 {
@@ -124,6 +122,7 @@ namespace Flowgorithm
 				case "th": trans = new Translation(Properties.Resources.Language_Thai); break;
 				case "uk": trans = new Translation(Properties.Resources.Language_Ukrainian); break;
 				case "cn":
+				case "zh":
 				case "zh-cn": trans = new Translation(Properties.Resources.Language_Chinese_Simplified); break;
 				case "tw":
 				case "zh-tw": trans = new Translation(Properties.Resources.Language_Chinese_Traditional); break;
@@ -404,9 +403,8 @@ namespace Flowgorithm
 				case Exp.Status.Code.SyntaxEnd: name = "Error Syntax End"; break;
 				case Exp.Status.Code.LexicalError: name = "Error Lexical"; break;
 				case Exp.Status.Code.Incomplete: name = "Error Incomplete"; break;
-				// Unlisted codes yield "Error " with a trailing space, which is unlikely to match
-				// any section.
-				default: name = "Error "; break;
+				// Unlisted codes yield "", so callers show the code and the raw status instead.
+				default: name = ""; break;
 			}
 			return name;
 		}
