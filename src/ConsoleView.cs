@@ -1,8 +1,7 @@
 using System;
 using System.Drawing;
-using Flowchart;
-using ImageTools;
-using Vector;
+using static Flowgorithm.Flowchart;
+using static Flowgorithm.Vector;
 
 namespace Flowgorithm
 {

@@ -1,4 +1,4 @@
-using Flowgorithm.Exp.Status;
+using static Flowgorithm.Exp.Status;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -211,8 +211,8 @@ namespace Flowgorithm
         {
             switch (state)
             {
-                case ExecuteState.Playing:
-                case ExecuteState.Stepping:
+                case ExecuteState.Running:
+                case ExecuteState.Step:
                     // While playing or stepping, the picture is refreshed every 100 ms; any other
                     // state stops the timer and does one last refresh so the final drawing shows.
                     timerUpdate.Interval = 100;

@@ -2,8 +2,8 @@ namespace Flowgorithm
 {
 	using System;
 	using System.Drawing;
-	using Exp;
-	using Vector;
+	using static Exp;
+	using static Vector;
 	
 	internal class VariableView
 	{

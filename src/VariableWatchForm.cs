@@ -72,8 +72,8 @@ namespace Flowgorithm
                 // becomes scrollBy(-1) and moves up 2 rows.
                 int lines = change * vsVariables.SmallChange * 2;
                 // Highest scroll value at which a full view still fits; with Maximum 19 and
-                // ViewSize 5 it is 14.
-                int max = vsVariables.Maximum - vsVariables.ViewSize;
+                // ViewSize 5 it is 15.
+                int max = vsVariables.Maximum - vsVariables.ViewSize + 1;
                 if (vsVariables.Enabled)
                 {
                     if (vsVariables.Value + lines < 0)
