@@ -1,5 +1,5 @@
-using Exp;
-using Stm;
+using static Flowgorithm.Exp;
+using static Flowgorithm.Stm;
 
 namespace Flowgorithm {
 

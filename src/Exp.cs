@@ -1840,12 +1840,11 @@ namespace Flowgorithm
                                 case EvaluateAction.Returned:
                                     current.NeedsConfirm = false;
                                     // A Returned result with a null Value is turned into a Runtime
-                                    // status here. That status is only written into evalResult and
-                                    // never copied into result, so the step itself still reports
-                                    // Ok.
+                                    // error, which ends the run.
                                     if (evalResult.Value == null)
                                     {
                                         evalResult.Status = new Status.Data(Status.Code.Runtime, new Status.Field("Text", "Missing expression result: " + current.Expression.ToString()));
+                                        result = evalResult.Status;
                                     }
                                     else
                                     {

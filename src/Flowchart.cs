@@ -715,6 +715,7 @@ public static class Flowchart {
 
 		public void ClearMouseOver() {
 			isMouseDown = false;
+			Chart.MouseOver(-100, -100);
 			Refresh(false);
 		}
 
@@ -1101,6 +1102,7 @@ public static class Flowchart {
 			IsSelected = false;
 			Layer = 2; // Shape layer
 			MinUnitWidth = 12;
+			MaxUnitWidth = 1000000;
 			BorderRatio = 0.125;
 			Format = new Vector.TextFormat(true, true);
 			renderedFont = Font;

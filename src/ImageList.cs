@@ -1,5 +1,5 @@
 using System.Drawing;
-using Flowchart;
+using static Flowgorithm.Flowchart;
 
 namespace Flowgorithm {
 
