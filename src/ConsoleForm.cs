@@ -10,7 +10,7 @@ namespace Flowgorithm
 	/// Console window showing the running program's output and reading typed input for it, checked
 	/// against the required data type.
 	/// </summary>
-	public class ScreenForm : Form
+	internal class ConsoleForm : Form, GUI.IViewScreen
 	{
 		private TextBox txtInput;
 		private Button btnEnter;
@@ -37,24 +37,13 @@ namespace Flowgorithm
 		private ToolStripButton btnLayoutWindows;
 		private ToolStripButton btnShowBreakpoints;
 
-		public Editor Editor;
-
 		private bool inputMode;
-
-		private readonly int[] FontSizes = new int[]{6,7,8,9,10,12,14,16,18,24,26,28,30,32};
 
 		private bool isInitializing;
 		private int isWorkingLevel;
 
-		private Exp.BaseType requiredType;
-		private string variableName;
-
-		private bool useChatBubbles;
-		private bool useBreakpoints;
-		private int fontIndex;
-
 		#region Constructors and Dispose
-		public ScreenForm()
+		public ConsoleForm()
 		{
 			isInitializing = true;
 			isWorkingLevel = 0;
@@ -63,10 +52,9 @@ namespace Flowgorithm
 
 			ApplySettings();
 
-			FormsApp.PositionWindow(this, FormsApp.WindowPosition.Subwindow);
-
 			//Register Events
 			this.MouseWheel +=new MouseEventHandler(ScreenForm_MouseWheel);
+			this.FormClosed += (sender, e) => GUI.NotifyClose(GUI.WindowID.Console);
 
 			txtInput.AutoSize = false;
 			txtInput.Enabled = false;
@@ -75,13 +63,9 @@ namespace Flowgorithm
 			btnEnter.Enabled = false;
 			lblPrompt.Text = "";
 			lblPrompt.Image = null;
-			// Index 3 selects 9 pt from FontSizes.
-			fontIndex = 3;
 
 			txtInput.BorderStyle = BorderStyle.Fixed3D;
 
-			useChatBubbles = true;
-			useBreakpoints = true;
 			btnChatStyle.BackgroundImageLayout = ImageLayout.Center;
 			btnShowBreakpoints.BackgroundImageLayout = ImageLayout.Center;
 
@@ -94,62 +78,31 @@ namespace Flowgorithm
 		}
 		#endregion
 
-		#region Method: StartInput
-		public void StartInput(string name, Exp.BaseType required)
-		{
-			variableName = name;
-			requiredType = required;
-			setModeInput();
-
-			ShowLast();
-		}
-		#endregion
-
-		#region Method: ProgramStopped
-		public void ProgramStopped()
-		{
-			setModeOutput();
-		}
-		#endregion
-
-		#region Method: Output
-		public void Output(string text, bool newline)
-		{
-			Main.ConsoleView.Add(ConsoleView.Source.Program, text, newline);
-
-			ShowLast();
-		}
-
-		public void OutputBreakpoint()
-		{
-			Main.ConsoleView.Add(ConsoleView.Source.Breakpoint, "Breakpoint", true);
-
-			ShowLast();
-		}
-		#endregion
-
 		#region Method: Display
-		public void Display(bool bringToFront)
+		public void Display(bool bringToFront, Point location, Size size)
 		{
-			Display(bringToFront, FormsApp.WindowPosition.NoChange);
+			FormsApp.ResizeWindowExact(this, location, size);
+			WindowState = FormWindowState.Normal;
+			Display(bringToFront);
 		}
-		public void Display(bool bringToFront, FormsApp.WindowPosition position)
+		public void Display(bool bringToFront)
 		{
 			try
 			{
 				if (this.WindowState == FormWindowState.Minimized)
 					this.WindowState = FormWindowState.Normal;
 
-				FormsApp.PositionWindow(this, position);
-
 				this.Show();
 
 				if (bringToFront)
 					this.BringToFront();
 
-				Redraw();
-
 			} catch {}
+		}
+
+		public void MakeActive()
+		{
+			Activate();
 		}
 		#endregion
 
@@ -168,6 +121,7 @@ namespace Flowgorithm
 		public void ApplySettings()
 		{
 			FormsApp.SetFontAndScale(this);
+			FormsApp.SetColors((Form)this);
 
 			arrangeControls();
 
@@ -231,57 +185,28 @@ namespace Flowgorithm
 		}
 		private void btnEnter_Click(object sender, EventArgs e)
 		{
-			bool ok;
-
-			switch (requiredType)
-			{
-				case Exp.BaseType.Boolean:
-					ok = Exp.CanConvertBoolean(txtInput.Text);
-					break;
-				case Exp.BaseType.Integer:
-					ok = Exp.CanConvertInteger(txtInput.Text);
-					break;
-				case Exp.BaseType.Real:
-					ok = Exp.CanConvertReal(txtInput.Text);
-					break;
-				// Types other than Boolean, Integer and Real are accepted as typed.
-				default:
-					ok = true;
-					break;
-			}
-
 			// Rejected input keeps input mode and the typed text, so the user can correct it; only
-			// the prompt line changes.
-			if (!ok)
+			// the prompt line changes. Submit checks the type, adds the user line and queues it.
+			if (!GUI.Console.Submit(txtInput.Text))
 			{
 				lblPrompt.Text = prompt("Prompt Error");
 				lblPrompt.Image = FormsApp.Icons["bullet invalid"];
 				return;
 			}
 
-			// Input mode ends and the value is queued before Continue runs, so the box is already
-			// disabled when the program resumes and finds the value waiting.
+			// Input mode ends before Continue runs, so the box is already disabled when the
+			// program resumes and finds the value waiting.
 			setModeOutput(); 
-
-			Main.ConsoleView.Add(ConsoleView.Source.User, txtInput.Text, true);
-
-			Main.Program.Input.Enqueue(txtInput.Text, false);
 
 			txtInput.Text = "";
 
-			ShowLast();
-
-			this.Editor.Continue();
+			GUI.Continue();
 		}
 		#endregion
 
 		public void ShowLast()
 		{
-			vsMessages.Minimum = 0;
-			vsMessages.Maximum = Main.ConsoleView.Count - 1;
-			vsMessages.Value = Main.ConsoleView.Count - 1;
-
-			drawMessages();
+			GUI.Console.ShowLast();
 		}
 
 		/// <summary>
@@ -327,14 +252,14 @@ namespace Flowgorithm
 			picMessages.Location = new Point(r.Left, r.Top);
 			picMessages.Size = new Size(r.Width - vsMessages.Width, r.Height);
 			btnEnter.Location = new Point(r.Right - btnEnter.Width - dth, picMessages.Bottom + dth);
-			txtInput.Font = FormsApp.FontMonospace(FontSizes[fontIndex]);
+			txtInput.Font = FormsApp.FontMonospace(GUI.Console.Font);
 			txtInput.Location = new Point(r.Left + dth, picMessages.Bottom + dth);
 			// The width leaves room for the button and two and a half gaps: 832-160-24-6 = 642
 			// with the designer sizes.
 			txtInput.Size = new Size(r.Width - btnEnter.Width - dth*2 - dth/2, btnEnter.Height);
 			vsMessages.Location = new Point(r.Right - vsMessages.Width, r.Top);
 			vsMessages.Size = new Size(vsMessages.Width, r.Height);
-			drawMessages();
+			GUI.Console.SetSize(picMessages.Size);
 		}
 
 		private bool isWorking
@@ -367,7 +292,13 @@ namespace Flowgorithm
 
 		private void vsMessages_ValueChanged(object sender, EventArgs e)
 		{
-			drawMessages();
+			// Only a user scroll is passed on, kept within the messages (the view does not clamp).
+			if (!isWorking)
+			{
+				setWorking(true);
+				GUI.Console.SetIndex(Math.Max(0, Math.Min(vsMessages.Value, GUI.Console.Count - 1)));
+				setWorking(false);
+			}
 		}
 
 		private void ScreenForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -375,14 +306,13 @@ namespace Flowgorithm
 			// Closing while a value is awaited stops the program, which would otherwise be left
 			// waiting for input from a window that is gone.
 			if (inputMode)
-				Editor.Stop();
+				GUI.Halt();
 		}
 
 		private void btnChatStyle_Click(object sender, EventArgs e)
 		{
-			useChatBubbles = !useChatBubbles;
+			GUI.Console.UseChatBubbles = !GUI.Console.UseChatBubbles;
 			RefreshControls();
-			drawMessages();
 		}
 
 		private void btnClear_Click(object sender, EventArgs e)
@@ -391,21 +321,12 @@ namespace Flowgorithm
 			if (FormsApp.ShowMessage("Clear Console", MessageWindow.ButtonMode.OKCancel, MessageWindow.IconMode.Question) != DialogResult.OK)
 				return;
 
-			if (Main.ConsoleView == null)
-				return;
-
 			Clear();
 		}
 
 		public void Clear()
 		{
-			Main.ConsoleView.Clear();
-			drawMessages();
-		}
-
-		public void Redraw()
-		{
-			drawMessages();
+			GUI.Console.Clear();
 		}
 
 		private void btnSave_Click(object sender, EventArgs e)
@@ -424,15 +345,15 @@ namespace Flowgorithm
 			{
 				StreamWriter w = new StreamWriter(dlg.FileName, false);
 
-				for (int i = 0; i < Main.ConsoleView.Count; i++)
+				for (int i = 0; i < GUI.Console.Count; i++)
 				{
 					// Only user and program lines are saved; breakpoint markers and any other
 					// sources are left out.
-					switch (Main.ConsoleView[i].Source)
+					switch (GUI.Console[i].Source)
 					{
 						case ConsoleView.Source.User:
 						case ConsoleView.Source.Program:
-							w.WriteLine(Main.ConsoleView[i].Text);
+							w.WriteLine(GUI.Console[i].Text);
 							break;
 						default:
 							break;
@@ -457,49 +378,54 @@ namespace Flowgorithm
 
 		private void zoomBy(int Delta)
 		{
-			// The index is clamped to the FontSizes bounds; RefreshControls then disables the zoom
+			// GUI.Console keeps the size within its table; RefreshControls then disables the zoom
 			// button at either end.
-			fontIndex += Delta; 
-			if (fontIndex < 0)
-				fontIndex = 0;
-			if (fontIndex > FontSizes.GetUpperBound(0))
-				fontIndex = FontSizes.GetUpperBound(0);
-
-			drawMessages();
+			GUI.Console.ZoomBy(Delta);
 
 			arrangeControls();
 
 			RefreshControls();
 		}
 
-		private void drawMessages()
+		/// <summary>
+		/// Each new image also refreshes the scroll bar (guarded, so setting it does not scroll
+		/// back) and the buttons.
+		/// </summary>
+		public void ContentUpdated(Image image)
 		{
-			// Settings are pushed to the shared ConsoleView on every draw, because it keeps no
-			// link to this form's toggles or zoom.
-			Main.ConsoleView.SetDimensions(vsMessages.Value, picMessages.Width, picMessages.Height);
-			Main.ConsoleView.ChatBubbles = useChatBubbles;
-			Main.ConsoleView.ShowBreakpoints = useBreakpoints;
-			Main.ConsoleView.ChatBubbleFont = FormsApp.FontGUI(FontSizes[fontIndex]);
-			Main.ConsoleView.TextOnlyFont = FormsApp.FontMonospace(FontSizes[fontIndex]);
-
-			Main.ConsoleView.Refresh();
-
-			picMessages.Image = Main.ConsoleView.Image;
-
-			//always make sure borders are drawn after change
-			MainGraphics.DrawSoftBorder(picMessages.Image);
+			picMessages.Image = image;
+			setWorking(true);
+			vsMessages.Minimum = 0;
+			vsMessages.Maximum = Math.Max(0, GUI.Console.Count - 1);
+			vsMessages.Value = Math.Max(0, Math.Min(GUI.Console.LastLine, vsMessages.Maximum));
+			setWorking(false);
+			RefreshControls();
 		}
+
+		public void NotifyRunState(ExecuteState state)
+		{
+			RefreshControls();
+		}
+
 		public void RefreshControls()
 		{
-			btnZoomIn.Enabled = fontIndex < FontSizes.GetUpperBound(0);
-			btnZoomOut.Enabled = fontIndex > FontSizes.GetLowerBound(0);
-			btnRun.Enabled = FormsApp.EditorWindow.CanRun;
-			btnStep.Enabled = FormsApp.EditorWindow.CanStep;
-			btnPause.Enabled = FormsApp.EditorWindow.CanPause;
-			btnHalt.Enabled = FormsApp.EditorWindow.CanStop;
+			btnZoomIn.Enabled = GUI.Console.CanZoom(1);
+			btnZoomOut.Enabled = GUI.Console.CanZoom(-1);
+			btnRun.Enabled = GUI.CanRun;
+			btnStep.Enabled = GUI.CanStep;
+			btnPause.Enabled = GUI.CanPause;
+			btnHalt.Enabled = GUI.CanHalt;
 
-			btnChatStyle.BackgroundImage = useChatBubbles ? FormsApp.Icons["toolbar checked background"] : null;
-			btnShowBreakpoints.BackgroundImage = useBreakpoints ? FormsApp.Icons["toolbar checked background"] : null;
+			btnChatStyle.BackgroundImage = GUI.Console.UseChatBubbles ? FormsApp.Icons["toolbar checked background"] : null;
+			btnShowBreakpoints.BackgroundImage = GUI.Console.UseBreakpoints ? FormsApp.Icons["toolbar checked background"] : null;
+
+			// Input mode follows the run: it starts when the program waits for input and ends when
+			// it stops waiting (a silent halt leaves WaitForInput set, so IsRunning is checked too).
+			bool wait = GUI.WaitForInput && GUI.IsRunning;
+			if (wait && !inputMode)
+				setModeInput();
+			else if (!wait && inputMode)
+				setModeOutput();
 		}
 
 		/// <summary>
@@ -510,8 +436,8 @@ namespace Flowgorithm
 		{
 			Stm.SmartString s = new Stm.SmartString();
 			s.Text = Main.Translation.Get("Console", name);
-			s.Add("Name", variableName);
-			s.Add("Type", Main.TranslateTypeToName(requiredType));
+			s.Add("Name", GUI.Console.RequiredName);
+			s.Add("Type", Main.TranslateTypeToName(GUI.Console.RequiredType));
 			return s.ToString(Main.TextDirection);
 		}
 
@@ -519,11 +445,11 @@ namespace Flowgorithm
 		{
 			string text = "";
 			int i;
-			for (i = 0; i < Main.ConsoleView.Count; i++)
+			for (i = 0; i < GUI.Console.Count; i++)
 			{
 				// Unlike Save, Copy leaves out only breakpoint entries.
-				if (Main.ConsoleView[i].Source != ConsoleView.Source.Breakpoint)
-					text += Main.ConsoleView[i].Text + "\n";
+				if (GUI.Console[i].Source != ConsoleView.Source.Breakpoint)
+					text += GUI.Console[i].Text + "\n";
 			}
 			// Nothing is copied when the transcript is empty or holds only breakpoints, since
 			// Clipboard.SetText rejects an empty string.
@@ -533,22 +459,22 @@ namespace Flowgorithm
 
 		private void btnRun_Click(object sender, EventArgs e)
 		{
-			FormsApp.EditorWindow.Run();
+			GUI.Run();
 		}
 
 		private void btnStep_Click(object sender, EventArgs e)
 		{
-			FormsApp.EditorWindow.Step();
+			GUI.Step();
 		}
 
 		private void btnPause_Click(object sender, EventArgs e)
 		{
-			FormsApp.EditorWindow.Pause();
+			GUI.Pause();
 		}
 
 		private void btnHalt_Click(object sender, EventArgs e)
 		{
-			FormsApp.EditorWindow.Stop();
+			GUI.Halt();
 		}
 
 		private void ScreenForm_KeyDown(object sender, KeyEventArgs e)
@@ -558,20 +484,20 @@ namespace Flowgorithm
 				// F5–F8 mirror the toolbar and check the same Can* flags. KeyPreview lets them
 				// work while the input box has focus.
 				case Keys.F5:
-					if (FormsApp.EditorWindow.CanRun)
-						FormsApp.EditorWindow.Run();
+					if (GUI.CanRun)
+						GUI.Run();
 					break;
 				case Keys.F6:
-					if (FormsApp.EditorWindow.CanStep)
-						FormsApp.EditorWindow.Step();
+					if (GUI.CanStep)
+						GUI.Step();
 					break;
 				case Keys.F7:
-					if (FormsApp.EditorWindow.CanPause)
-						FormsApp.EditorWindow.Pause();
+					if (GUI.CanPause)
+						GUI.Pause();
 					break;
 				case Keys.F8:
-					if (FormsApp.EditorWindow.CanStop)
-						FormsApp.EditorWindow.Stop();
+					if (GUI.CanHalt)
+						GUI.Halt();
 					break;
 				// Only the numeric keypad plus and minus keys zoom, and only with Ctrl held.
 				case Keys.Subtract:
@@ -587,7 +513,7 @@ namespace Flowgorithm
 
 		private void btnVariables_Click(object sender, EventArgs e)
 		{
-			FormsApp.ShowVariableWindow(true, this);
+			GUI.Display(GUI.WindowID.VariableWatch, this);
 		}
 
 		private void btnLayoutWindows_Click(object sender, EventArgs e)
@@ -618,9 +544,8 @@ namespace Flowgorithm
 
 		private void btnShowBreakpoints_Click(object sender, EventArgs e)
 		{
-			useBreakpoints = !useBreakpoints;
+			GUI.Console.UseBreakpoints = !GUI.Console.UseBreakpoints;
 			RefreshControls();
-			drawMessages();
 		}
 
 		private void picInputBackground_Click(object sender, EventArgs e)
@@ -645,7 +570,7 @@ namespace Flowgorithm
 
 		private void InitializeComponent()
 		{
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ScreenForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConsoleForm));
             this.txtInput = new System.Windows.Forms.TextBox();
             this.btnEnter = new System.Windows.Forms.Button();
             this.picMessages = new System.Windows.Forms.PictureBox();
@@ -978,7 +903,7 @@ namespace Flowgorithm
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.KeyPreview = true;
             this.Margin = new System.Windows.Forms.Padding(4);
-            this.Name = "ScreenForm";
+            this.Name = "ConsoleForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "Console Screen";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ScreenForm_FormClosing);

@@ -3,24 +3,17 @@ using System.IO;
 using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
-using Flowgorithm.Properties;
 
 namespace Flowgorithm {
 
-public class SourceCodeViewer : Form {
+internal class SourceCodeForm : Form, GUI.IViewScreen {
 
     public string DefaultFilename;
-    private LineStyleType lineStyle;
-    private int fontIndex;
-    private readonly int[] FontSizes = new int[] { 6, 7, 8, 9, 10, 12, 14, 16, 18, 24, 26, 28, 30, 32 };
     private MenuChooseGenerator menu;
     private bool isInitializing;
     private int isWorkingLevel;
-    private bool usePadCode;
-    private bool useColors;
-    private bool useLineNumbers;
 
-    public SourceCodeViewer() {
+    public SourceCodeForm() {
 
         // Initialize controls
 
@@ -28,17 +21,12 @@ public class SourceCodeViewer : Form {
             isWorkingLevel = 0;
             InitializeComponent();
             this.MouseWheel += new MouseEventHandler(SourceCodeViewer_MouseWheel);
+            this.FormClosed += (sender, e) => GUI.NotifyClose(GUI.WindowID.SourceCode);
 
-        // Set variables
+        // Set variables (the generator before the first refresh, which needs one)
 
-            setGeneratorObject(FormsApp.SourceCodeLanguage);
-            FormsApp.PositionWindow(this, FormsApp.WindowPosition.Subwindow);
-            lineStyle = LineStyleType.Hanging;
-            useLineNumbers = FormsApp.SourceCodeLineNumbers;
-            usePadCode = true;
-            useColors = true;
-            // Index into FontSizes; 3 selects 9 point.
-            fontIndex = 3;
+            SetGeneratorToKey(FormsApp.SourceCodeLanguage);
+            GUI.SourceCode.ShowLineNumbers = FormsApp.SourceCodeLineNumbers;
 
         // Apply settings
 
@@ -51,53 +39,15 @@ public class SourceCodeViewer : Form {
 
     }
 
-    public void setGeneratorObject(string key) {
-
-        // Only "auto" is matched without regard to case. Any other key goes to
-        // Templates.GetTemplate unchanged. This does not refresh the view; SetGeneratorToKey does.
-        string k = ASCII.LCase(key);
-
-        if(k == "auto")
-            Main.CodeView.Generator = new GeneratorAuto(Main.Translation);
-        else
-            Main.CodeView.Generator = new GeneratorTemplate(Templates.GetTemplate(key));
-
-    }
     public void SetGeneratorToKey(string key) {
 
-        setGeneratorObject(key);
-
-        refreshButtons();
-        Regenerate();
+        GUI.SourceCode.SetGeneratorWithKey(key);
 
     }
     public void SetGeneratorFromFile(string filename) {
 
-        // Load Template
-            try {
-
-                StreamReader r = new StreamReader(filename);
-                ProgramTemplate template = new ProgramTemplate();
-
-                // The key "custom" makes getLanguageName show the template's own Name, and gives
-                // the "logo custom" icon unless an icon exists for that key.
-                template.Key = "custom";
-                template.Load(r);
-
-                // The generator is replaced only after Load succeeds. On failure the previous
-                // generator stays, and the buttons are refreshed to match it.
-                Main.CodeView.Generator = new GeneratorTemplate(template);
-
-                r.Close();
-
-                refreshButtons();
-                Regenerate();
-
-            }
-            catch(Exception e) {
-                FormsApp.ShowMessage("Open Error", "Text", e.Message, MessageWindow.ButtonMode.OK, MessageWindow.IconMode.Error);
-                refreshButtons();
-            }
+        // On failure GUI.SourceCode shows the error and keeps the previous generator.
+        GUI.SourceCode.SetGeneratorFromFile(filename);
 
     }
     private void SourceCodeViewer_MouseWheel(object sender, MouseEventArgs e) {
@@ -106,12 +56,12 @@ public class SourceCodeViewer : Form {
             // Moves one line per wheel event, whatever the size of Delta. The bound keeps
             // StartLine within the scrollbar's reachable range: with 100 lines and 30 per screen,
             // Maximum is 99 and LargeChange 30, so StartLine stops at 70.
-            if(e.Delta < 0 && Main.CodeView.StartLine <= vsCode.Maximum - vsCode.LargeChange)
-                Main.CodeView.StartLine += 1;
-            if(e.Delta > 0 && Main.CodeView.StartLine > 0)
-                Main.CodeView.StartLine -= 1;
-            // draw ends in updateScrollbars, which moves the scrollbar thumb to the new StartLine.
-            draw();
+            if(e.Delta < 0 && GUI.SourceCode.StartLine <= vsCode.Maximum - vsCode.LargeChange)
+                GUI.SourceCode.StartLine += 1;
+            if(e.Delta > 0 && GUI.SourceCode.StartLine > 0)
+                GUI.SourceCode.StartLine -= 1;
+            // The refresh ends in ContentUpdated, which moves the scrollbar thumb to the new
+            // StartLine.
         }
 
     }
@@ -120,6 +70,7 @@ public class SourceCodeViewer : Form {
 
         //Scale and set Font
         FormsApp.SetFontAndScale(this);
+        FormsApp.SetColors((Form)this);
 
         // Redo controls
         arrangeControls();
@@ -174,21 +125,25 @@ public class SourceCodeViewer : Form {
             setWorking(true);
             arrangeControls();
             RefreshControls();
-            draw();
             setWorking(false);
         }
 
     }
-    public void Display(bool bringToFront, FormsApp.WindowPosition position) {
+    public void Display(bool bringToFront, Point location, Size size) {
+
+        FormsApp.ResizeWindowExact(this, location, size);
+        WindowState = FormWindowState.Normal;
+        Display(bringToFront);
+
+    }
+    public void Display(bool bringToFront) {
 
         try {
 
-            // Restored first so that PositionWindow acts on a normal window. Errors while showing
-            // are ignored.
+            // Errors while showing are ignored.
             if(WindowState == FormWindowState.Minimized)
                 WindowState = FormWindowState.Normal;
 
-            FormsApp.PositionWindow(this, position);
             Show();
 
             if(bringToFront)
@@ -198,6 +153,9 @@ public class SourceCodeViewer : Form {
 
         }
 
+    }
+    public void MakeActive() {
+        Activate();
     }
     private void SourceCodeViewer_Load(object sender, System.EventArgs e) {
 
@@ -213,7 +171,7 @@ public class SourceCodeViewer : Form {
     private string getLanguageName(string key) {
 
         if(ASCII.EqualsNoCase(key, "custom"))
-            return Main.CodeView.Generator.Name;
+            return GUI.SourceCode.Generator.Name;
         else
             return Main.Translation.Get("Source Code Viewer", key);
 
@@ -233,7 +191,7 @@ public class SourceCodeViewer : Form {
 
     private void refreshButtons() {
 
-        string key = Main.CodeView.Generator.Key;
+        string key = GUI.SourceCode.Generator.Key;
 
     // Language Buttons
 
@@ -244,9 +202,9 @@ public class SourceCodeViewer : Form {
 
         Image lineStyleImage;
 
-        switch(lineStyle) {
+        switch(GUI.SourceCode.LineStyle) {
 
-            case LineStyleType.Aligned:
+            case GUI.SourceCodeUI.LineStyleType.Aligned:
                 lineStyleImage = FormsApp.Icons["toolbar line aligned"];
                 break;
             default:
@@ -257,7 +215,7 @@ public class SourceCodeViewer : Form {
 
         // The line style button and its separator appear only for generators whose Options mention
         // "align", in any case.
-        if(ASCII.LCase(Main.CodeView.Generator.Options).Contains("align")) {
+        if(ASCII.LCase(GUI.SourceCode.Generator.Options).Contains("align")) {
 
             sepLineStyle.Visible = true;
             btnLineStyle.Visible = true;
@@ -272,43 +230,6 @@ public class SourceCodeViewer : Form {
         }
 
     }
-    private void createCode() {
-
-        string flags = "";
-
-            switch(lineStyle) {
-
-                case LineStyleType.Hanging:
-                    flags = "";
-                    break;
-                default:
-                    flags = "aligned";
-                    break;
-
-            }
-
-            try {
-
-                // Flags, padding and program must be set before Create, because Create builds the
-                // lines from them. Hanging sends no flags; any other style sends "aligned".
-                Main.CodeView.Flags = flags;
-                Main.CodeView.PadCode = usePadCode;
-                Main.CodeView.Program = Main.Program;
-                Main.CodeView.Create();
-                // The line count changes with Create, so the scrollbar is updated straight after
-                // it.
-                updateScrollbars();
-
-            }
-            catch(Exception e) {
-                FormsApp.ShowMessage("Internal Error", "Text", e.Message, MessageWindow.ButtonMode.OK, MessageWindow.IconMode.Error);
-            }
-
-            // Runs even when Create failed, so the buttons still reflect the current state.
-            RefreshControls();
-
-    }
-
     private void btnSave_Click(System.Object sender, System.EventArgs e) {
         saveAs();
     }
@@ -326,21 +247,19 @@ public class SourceCodeViewer : Form {
         picCode.Size = new Size(area.Width - vsCode.Width, area.Height);
         vsCode.Location = new Point(area.Right - vsCode.Width, area.Top);
         vsCode.Size = new Size(vsCode.Width, area.Height);
+        GUI.SourceCode.SetSize(picCode.Size);
 
-    }
-    public void Redraw() {
-        draw();
     }
     public void Regenerate() {
 
-        setWorking(true);
-
-        createCode();
-        draw();
-        RefreshControls();
-        refreshButtons();
-
-        setWorking(false);
+        // Flags, padding and program are set by GUI.SourceCode before it regenerates. Errors
+        // are shown, and the buttons still reflect the current state.
+        try {
+            GUI.SourceCode.Refresh(true);
+        }
+        catch(Exception e) {
+            FormsApp.ShowMessage("Internal Error", "Text", e.Message, MessageWindow.ButtonMode.OK, MessageWindow.IconMode.Error);
+        }
 
     }
     private void vsCode_Scroll(System.Object sender, System.Windows.Forms.ScrollEventArgs e) {
@@ -349,9 +268,8 @@ public class SourceCodeViewer : Form {
         // user.
         if(!isWorking) {
 
-            if(e.NewValue != Main.CodeView.StartLine) {
-                Main.CodeView.StartLine = e.NewValue;
-                draw();
+            if(e.NewValue != GUI.SourceCode.StartLine) {
+                GUI.SourceCode.StartLine = e.NewValue;
             }
 
         }
@@ -363,17 +281,12 @@ public class SourceCodeViewer : Form {
 
         // Colours affect only rendering, so a redraw is enough. Padding feeds Create and needs a
         // full Regenerate.
-        useColors = !useColors;
-        RefreshControls();
-
-        if(!isWorking)
-            draw();
+        GUI.SourceCode.ShowColors = !GUI.SourceCode.ShowColors;
 
     }
     private void btnPadCode_Click(object sender, EventArgs e) {
 
-        usePadCode = !usePadCode;
-        RefreshControls();
+        GUI.SourceCode.ShowPadCode = !GUI.SourceCode.ShowPadCode;
         Regenerate();
 
     }
@@ -401,12 +314,7 @@ public class SourceCodeViewer : Form {
     }
     private string codeText() {
 
-        string text = "";
-
-        for(int i = 0; i <= Main.CodeView.Generator.Count - 1; i++)
-            text += new string(' ', Main.CodeView.Generator[i].Indent * 4) + Main.CodeView.Generator[i].Text + Environment.NewLine;
-
-        return text;
+        return GUI.SourceCode.ToText();
 
     }
     private void save(string filename) {
@@ -452,8 +360,8 @@ public class SourceCodeViewer : Form {
         dialog.FileName = DefaultFilename;
         dialog.AddExtension = true;
         dialog.Title = Main.Translation.Get("Dialog", "Save Source Code");
-        dialog.Filter = getLanguageName(Main.CodeView.Generator.Key) + " (*." + Main.CodeView.Generator.Extension + ")|*." + Main.CodeView.Generator.Extension;
-        dialog.DefaultExt = Main.CodeView.Generator.Extension;
+        dialog.Filter = getLanguageName(GUI.SourceCode.Generator.Key) + " (*." + GUI.SourceCode.Generator.Extension + ")|*." + GUI.SourceCode.Generator.Extension;
+        dialog.DefaultExt = GUI.SourceCode.Generator.Extension;
         dialog.OverwritePrompt = true;
         if(dialog.ShowDialog() == DialogResult.OK) {
             save(dialog.FileName);
@@ -472,58 +380,53 @@ public class SourceCodeViewer : Form {
     }
     private void zoomBy(int Delta) {
 
-        fontIndex += Delta;
-        if(fontIndex < 0)
-            fontIndex = 0;
-        // Keeps the index within FontSizes, so the size stays between 6 and 32 point.
-        if(fontIndex > FontSizes.GetUpperBound(0))
-            fontIndex = FontSizes.GetUpperBound(0);
-
-        draw();
-        RefreshControls();
+        // GUI.SourceCode keeps the size within its table; the zoom buttons are disabled at
+        // either end.
+        GUI.SourceCode.ZoomBy(Delta);
 
     }
 
     public void RefreshControls() {
 
-        // Zoom buttons are disabled at either end of FontSizes, matching the clamp in zoomBy.
-        btnZoomIn.Enabled = (fontIndex < FontSizes.GetUpperBound(0));
-        btnZoomOut.Enabled = (fontIndex > FontSizes.GetLowerBound(0));
-        btnRun.Enabled = FormsApp.EditorWindow.CanRun;
-        btnStep.Enabled = FormsApp.EditorWindow.CanStep;
-        btnPause.Enabled = FormsApp.EditorWindow.CanPause;
-        btnHalt.Enabled = FormsApp.EditorWindow.CanStop;
+        btnZoomIn.Enabled = GUI.SourceCode.CanZoom(1);
+        btnZoomOut.Enabled = GUI.SourceCode.CanZoom(-1);
+        btnRun.Enabled = GUI.CanRun;
+        btnStep.Enabled = GUI.CanStep;
+        btnPause.Enabled = GUI.CanPause;
+        btnHalt.Enabled = GUI.CanHalt;
 
-        if(useColors)
+        if(GUI.SourceCode.ShowColors)
             btnColors.BackgroundImage = FormsApp.Icons["toolbar checked background"];
         else
             btnColors.BackgroundImage = null;
 
-        if(useLineNumbers)
+        if(GUI.SourceCode.ShowLineNumbers)
             btnLineNumbers.BackgroundImage = FormsApp.Icons["toolbar checked background"];
         else
             btnLineNumbers.BackgroundImage = null;
 
-        if(usePadCode)
+        if(GUI.SourceCode.ShowPadCode)
             btnPadCode.BackgroundImage = FormsApp.Icons["toolbar checked background"];
         else
             btnPadCode.BackgroundImage = null;
+
+        refreshButtons();
     }
     private void updateScrollbars() {
 
         // Scrolling is enabled only when there is at least one line and the code fills at least
         // one screen. Otherwise the bar is reset to 0 and disabled. A negative StartLine is shown
         // as 0.
-        if(Main.CodeView.Generator.Count >= 1 && Main.CodeView.Generator.Count >= Main.CodeView.LinesPerScreen) {
-            vsCode.LargeChange = Main.CodeView.LinesPerScreen;
+        if(GUI.SourceCode.Count >= 1 && GUI.SourceCode.Count >= GUI.SourceCode.LinesPerScreen) {
+            vsCode.LargeChange = GUI.SourceCode.LinesPerScreen;
             vsCode.Minimum = 0;
-            vsCode.Maximum = Main.CodeView.Generator.Count - 1;
-            vsCode.Value = (Main.CodeView.StartLine < 0) ? 0 : Main.CodeView.StartLine;
+            vsCode.Maximum = GUI.SourceCode.Count - 1;
+            vsCode.Value = (GUI.SourceCode.StartLine < 0) ? 0 : GUI.SourceCode.StartLine;
             vsCode.Enabled = true;
         }
         else {
-            vsCode.LargeChange = Main.CodeView.LinesPerScreen;
-            vsCode.Maximum = Main.CodeView.Generator.Count - 1;
+            vsCode.LargeChange = GUI.SourceCode.LinesPerScreen;
+            vsCode.Maximum = GUI.SourceCode.Count - 1;
             vsCode.Minimum = 0;
             vsCode.Value = 0;
             vsCode.Enabled = false;
@@ -548,31 +451,23 @@ public class SourceCodeViewer : Form {
             return (isWorkingLevel != 0 || isInitializing);
         }
     }
-    private void draw() {
+    /// <summary>
+    /// Each new image also refreshes the scrollbar (guarded, so setting it does not scroll back)
+    /// and the buttons.
+    /// </summary>
+    public void ContentUpdated(Image image) {
 
         setWorking(true);
 
-        // Font, colour, line numbers and size must be set before Refresh, which renders the image
-        // used below.
-        Main.CodeView.Font = FormsApp.FontMonospace(FontSizes[fontIndex]);
-        Main.CodeView.IsColor = useColors;
-        Main.CodeView.ShowLineNumbers = useLineNumbers;
-        Main.CodeView.SetDimensions(picCode.Width, picCode.Height);
-        Main.CodeView.Refresh();
-
-        picCode.Image = Main.CodeView.Image;
-        MainGraphics.DrawSoftBorder(picCode.Image);
-        picCode.Refresh();
-
-        // Comes after Refresh so it reads LinesPerScreen for the current size and font.
+        picCode.Image = image;
         updateScrollbars();
+        RefreshControls();
 
         setWorking(false);
 
     }
-    public void MakeVisible(Stm.Statement active) {
-        Main.CodeView.MakeVisible(active);
-        Redraw();
+    public void NotifyRunState(ExecuteState state) {
+        RefreshControls();
     }
     private void btnChoose_MouseDown(System.Object sender, System.Windows.Forms.MouseEventArgs e) {
     }
@@ -607,13 +502,13 @@ public class SourceCodeViewer : Form {
 
     private void btnLineStyleHanging_Click(object sender, EventArgs e) {
 
-        lineStyle = LineStyleType.Hanging;
+        GUI.SourceCode.LineStyle = GUI.SourceCodeUI.LineStyleType.Hanging;
         Regenerate();
 
     }
     private void btnLineStyleAligned_Click(object sender, EventArgs e) {
 
-        lineStyle = LineStyleType.Aligned;
+        GUI.SourceCode.LineStyle = GUI.SourceCodeUI.LineStyleType.Aligned;
         Regenerate();
 
     }
@@ -621,8 +516,8 @@ public class SourceCodeViewer : Form {
     private void SourceCodeViewer_FormClosing(object sender, FormClosingEventArgs e) {
 
         // Save the current language
-        FormsApp.SourceCodeLanguage = Main.CodeView.Generator.Key;
-        FormsApp.SourceCodeLineNumbers = useLineNumbers;
+        FormsApp.SourceCodeLanguage = GUI.SourceCode.Generator.Key;
+        FormsApp.SourceCodeLineNumbers = GUI.SourceCode.ShowLineNumbers;
 
     }
 
@@ -632,20 +527,20 @@ public class SourceCodeViewer : Form {
             // Keys are checked against the editor's Can* state. The toolbar buttons rely on
             // RefreshControls disabling them instead.
             case Keys.F5:
-                if(FormsApp.EditorWindow.CanRun)
-                    FormsApp.EditorWindow.Run();
+                if(GUI.CanRun)
+                    GUI.Run();
                 break;
             case Keys.F6:
-                if(FormsApp.EditorWindow.CanStep)
-                    FormsApp.EditorWindow.Step();
+                if(GUI.CanStep)
+                    GUI.Step();
                 break;
             case Keys.F7:
-                if(FormsApp.EditorWindow.CanPause)
-                    FormsApp.EditorWindow.Pause();
+                if(GUI.CanPause)
+                    GUI.Pause();
                 break;
             case Keys.F8:
-                if(FormsApp.EditorWindow.CanStop)
-                    FormsApp.EditorWindow.Stop();
+                if(GUI.CanHalt)
+                    GUI.Halt();
                 break;
             // Keys.Add and Keys.Subtract are the numeric keypad keys. KeyPreview lets the form see
             // them before the focused control.
@@ -663,22 +558,22 @@ public class SourceCodeViewer : Form {
 
     private void btnRun_Click(object sender, EventArgs e) {
 
-        FormsApp.EditorWindow.Run();
+        GUI.Run();
 
     }
     private void btnStep_Click(object sender, EventArgs e) {
 
-        FormsApp.EditorWindow.Step();
+        GUI.Step();
 
     }
     private void btnPause_Click(object sender, EventArgs e) {
 
-        FormsApp.EditorWindow.Pause();
+        GUI.Pause();
 
     }
     private void btnHalt_Click(object sender, EventArgs e) {
 
-        FormsApp.EditorWindow.Stop();
+        GUI.Halt();
 
     }
     private void btnDropdown_Click(object sender, EventArgs e) {
@@ -686,9 +581,7 @@ public class SourceCodeViewer : Form {
     }
     private void btnLineNumbers_Click(object sender, EventArgs e) {
 
-        useLineNumbers = !useLineNumbers;
-        RefreshControls();
-        draw();
+        GUI.SourceCode.ShowLineNumbers = !GUI.SourceCode.ShowLineNumbers;
     }
 
     /// <summary>
@@ -753,7 +646,7 @@ public class SourceCodeViewer : Form {
     private System.Windows.Forms.ToolStripLabel lblLanguage;
 
     private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SourceCodeViewer));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SourceCodeForm));
             this.picCode = new System.Windows.Forms.PictureBox();
             this.vsCode = new System.Windows.Forms.VScrollBar();
             this.sepLineStyle = new System.Windows.Forms.ToolStripSeparator();
@@ -1067,7 +960,7 @@ public class SourceCodeViewer : Form {
             this.DoubleBuffered = true;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.KeyPreview = true;
-            this.Name = "SourceCodeViewer";
+            this.Name = "SourceCodeForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "Source Code Viewer";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(SourceCodeViewer_FormClosing);
@@ -1081,13 +974,6 @@ public class SourceCodeViewer : Form {
             this.PerformLayout();
         }
 
-    /// <summary>
-    /// Hanging is the default; createCode treats every other value as aligned.
-    /// </summary>
-    private enum LineStyleType {
-            Hanging,
-            Aligned
-    }
 
 
 }
