@@ -4,6 +4,7 @@ namespace Flowgorithm
 	using System.Drawing;
 	using static Exp;
 	using static Vector;
+	using Size = System.Drawing.Size;
 	
 	internal class VariableView
 	{
