@@ -1,25 +1,23 @@
-namespace Flowgorithm
-{
-    /// <summary>
-    /// State of a program run, as GUI keeps it in CurrentState.
-    /// </summary>
-    internal enum ExecuteState
-    {
-        Stopped,
-        Running,
-        Step,
-        Paused,
-    }
+namespace Flowgorithm;
 
-    /// <summary>
-    /// Run speed. Below Full, each GUI.Continue runs one statement and the editor's timer paces
-    /// the run.
-    /// </summary>
-    internal enum ExecuteSpeed
-    {
-        Slow,
-        Medium,
-        Fast,
-        Full,
-    }
+/// <summary>
+/// What the run is doing, as the windows show it.
+/// </summary>
+public enum ExecuteState
+{
+    Stopped,
+    Running,
+    Step,
+    Paused
+}
+
+/// <summary>
+/// How fast a run goes; Full runs statements without pausing between them.
+/// </summary>
+public enum ExecuteSpeed
+{
+    Slow,
+    Medium,
+    Fast,
+    Full
 }
