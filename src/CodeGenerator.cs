@@ -273,11 +273,11 @@ namespace Flowgorithm {
         // looks for boolean operators and builds the converse
         // sub-expressions, using DeMorgan's rules.
         public Exp.IExpression DeMorgan (NameMapList mapping, Exp.IExpression original) {
-            Exp.IExpression converse = original;
+            Exp.IExpression converse = new Exp.Not (original);
 
             if (original is Exp.Get) {
                 Exp.Get get = original as Exp.Get;
-                // Only a Boolean variable is negated; a non-Boolean variable is left unchanged.
+                // A variable is negated with a Not, whatever type the mapping knows for it.
                 if (mapping[get.Name].Type == Exp.BaseType.Boolean)
                     converse = new Exp.Not (get);
             }
@@ -331,8 +331,7 @@ namespace Flowgorithm {
                 }
             }
 
-            // Any other expression, such as a call or a literal, comes back unchanged, not
-            // negated.
+            // Any other expression, such as a call or a literal, comes back wrapped in a Not.
             return converse;
         }
 
@@ -747,9 +746,9 @@ namespace Flowgorithm {
                                 Stm.Declare declare = exp as Stm.Declare;
                                 if (declare.IsArray) {
                                     usage.Add ("arrays");
-                                    // Adds a per-type array flag; the exact name is formed by
-                                    // SetTypeFlags.
-                                    usage.SetTypeFlags (declare.Type, "-arrays");
+                                    // Adds a per-type array flag, such as "integer-arrays",
+                                    // keeping those of the other types.
+                                    usage.Add (ASCII.LCase (declare.Type.ToString ()) + "-arrays");
                                 }
                                 usage.Add ("declare");
                                 ((Exp.ExpressionList) usage.Declares).Add (exp);

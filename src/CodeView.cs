@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
-using Stm;
-using Flowchart;
-using Vector;
+using static Flowgorithm.Stm;
+using static Flowgorithm.Flowchart;
+using static Flowgorithm.Vector;
 
 namespace Flowgorithm {
 	/// <summary>
@@ -66,12 +66,12 @@ namespace Flowgorithm {
 		public CodeGenerator Generator {
 			get { return generator; }
 			set {
-				// Replacing the generator with one of the same Key keeps the old instance and
-				// skips regeneration, so the value passed in is discarded.
+				// Setting the same instance again skips regeneration; any other generator
+				// replaces it, even one with the same Key (every template file is "custom").
 				if (generator == null) {
 					generator = value;
 					mustRegenerate = true;
-				} else if(generator.Key != value.Key) {
+				} else if(generator != value) {
 					generator = value;
 					mustRegenerate = true;
 				}
@@ -210,7 +210,7 @@ namespace Flowgorithm {
 				// Number labels use the same start line and step as the code loop below, which
 				// keeps each number level with its code line.
 				while (y < size.Height && line < generator.Count) {
-					lineNumber = createLineNumber(line, lineNumberStyle, linePadding);
+					lineNumber = createLineNumber(line + 1, lineNumberStyle, linePadding);
 					g.DrawImage(lineNumber, 0, y);
 					y += lineNumberSize.Height + lineSpacing;
 					line++;
@@ -253,7 +253,7 @@ namespace Flowgorithm {
 				y = PAD;
 				line = startLine;
 				while (y < size.Height && line < generator.Count) {
-					lineNumber = createLineNumber(line, lineNumberStyle, linePadding);
+					lineNumber = createLineNumber(line + 1, lineNumberStyle, linePadding);
 					g.DrawImage(lineNumber, size.Width - lineNumberWidth, y);
 					y += lineNumberSize.Height + lineSpacing;
 					line++;

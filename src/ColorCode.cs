@@ -1,5 +1,5 @@
 using System.Collections;
-using Stm;
+using static Flowgorithm.Stm;
 
 namespace Flowgorithm
 {

@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 
-using Stm = Flowgorithm.Statements;
-using Exp = Flowgorithm.Expression;
+using Stm = Flowgorithm.Stm;
+using Exp = Flowgorithm.Exp;
 
 
 namespace Flowgorithm
@@ -525,9 +525,9 @@ namespace Flowgorithm
 
         ColorCode makeDeclare(NameMapList mapping, CodeFlags flags, int indent, Stm.Declare item, string section, string listSection)
         {
-            // These flags start empty instead of copying the caller's, so the template sees only
-            // the declaration's own flags; the caller's flags are still passed on to makeTemplate.
-            CodeFlags newFlags = new CodeFlags();
+            // The declaration's own flags sit on top of the caller's, so the template also sees
+            // first and last and the function's flags.
+            CodeFlags newFlags = new CodeFlags(flags);
             FieldString s = new FieldString();
             ColorCode code = new ColorCode();
             int index;
@@ -911,7 +911,7 @@ namespace Flowgorithm
             }
             else
             {
-                s["Expression"] = clean(item.ExpressionText);
+                s["Expression"] = GetExp(mapping, item.Expression).Text;
                 code = makeTemplate(item, mapping, flags, indent, group, s, null, null);
             }
             return code;
@@ -940,7 +940,7 @@ namespace Flowgorithm
             }
             else
             {
-                s["Expression"] = clean(item.ExpressionText);
+                s["Expression"] = GetExp(mapping, item.Expression).Text;
                 code = makeTemplate(item, mapping, flags, indent, group, s, null, null);
             }
             return code;
@@ -970,7 +970,7 @@ namespace Flowgorithm
             }
             else
             {
-                s["Expression"] = clean(item.ExpressionText);
+                s["Expression"] = GetExp(mapping, item.Expression).Text;
                 code = makeTemplate(item, mapping, flags, indent, group, s, null, null);
             }
             return code;

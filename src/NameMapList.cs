@@ -1,4 +1,4 @@
-using Flowchart;
+using static Flowgorithm.Flowchart;
 using System;
 
 namespace Flowgorithm
