@@ -77,9 +77,9 @@ namespace Flowgorithm
             menu.DropDownItems.Add(new ToolStripSeparator());
             mnuRecent = menuItem(menu, command("Recent Files", "", null, () => mnuRecent.DropDownItems.Count >= 1), Keys.None, false);
             menu.DropDownItems.Add(new ToolStripSeparator());
-            menuItem(menu, command("Export Image", "header export image", exportImage), Keys.None, false);
+            menuItem(menu, command("Export Image", "header export image", () => exportImage()), Keys.None, false);
             menuItem(menu, command("Export Vector", "header export vector", exportVector), Keys.None, false);
-            menuItem(menu, command("Print", "header print", printChart), Keys.Control | Keys.P, false);
+            menuItem(menu, command("Print", "header print", () => printChart()), Keys.Control | Keys.P, false);
             menu.DropDownItems.Add(new ToolStripSeparator());
             menuItem(menu, command("Exit", "", Close), Keys.None, false);
             tlsMain.Items.Add(new ToolStripSeparator());
@@ -88,22 +88,12 @@ namespace Flowgorithm
             menuItem(menu, command("Undo", "toolbar undo", GUI.Undo, () => Main.Program.CanUndo), Keys.Control | Keys.Z, true);
             menuItem(menu, command("Redo", "toolbar redo", GUI.Redo, () => Main.Program.CanRedo), Keys.Control | Keys.Y, true);
             menu.DropDownItems.Add(new ToolStripSeparator());
-            menuItem(menu, command("Cut", "toolbar cut", GUI.Cut, hasSelection), Keys.Control | Keys.X, true);
-            menuItem(menu, command("Copy", "toolbar copy", GUI.Copy, hasSelection), Keys.Control | Keys.C, true);
+            menuItem(menu, command("Cut", "toolbar cut", GUI.Cut, hasSelection), Keys.Control | Keys.X, false);
+            menuItem(menu, command("Copy", "toolbar copy", GUI.Copy, hasSelection), Keys.Control | Keys.C, false);
             menuItem(menu, command("Delete", "menu delete", GUI.Delete, hasSelection), Keys.Delete, false);
             menuItem(menu, command("Edit Shape", "toolbar edit", editSelected, hasSelection), Keys.None, false);
             menu.DropDownItems.Add(new ToolStripSeparator());
             menuItem(menu, command("Program Attributes", "menu attributes", EditProgramAttributes, () => !GUI.IsRunning), Keys.None, false);
-            tlsMain.Items.Add(new ToolStripSeparator());
-
-            menu = topMenu("Functions");
-            cboFunctions = new ToolStripComboBox();
-            cboFunctions.DropDownStyle = ComboBoxStyle.DropDownList;
-            cboFunctions.Size = new Size(140, 24);
-            cboFunctions.SelectedIndexChanged += new EventHandler(cboFunctions_SelectedIndexChanged);
-            tlsMain.Items.Add(cboFunctions);
-            menuItem(menu, command("Function Manager", "toolbar functions", functionManager), Keys.None, true);
-            menuItem(menu, command("Add Function", "toolbar function new", addFunction), Keys.None, true);
             tlsMain.Items.Add(new ToolStripSeparator());
 
             menu = topMenu("Program");
@@ -119,6 +109,16 @@ namespace Flowgorithm
             speedItem(menu, "Medium", ExecuteSpeed.Medium);
             speedItem(menu, "Fast", ExecuteSpeed.Fast);
             speedItem(menu, "Full", ExecuteSpeed.Full);
+            tlsMain.Items.Add(new ToolStripSeparator());
+
+            menu = topMenu("Functions");
+            cboFunctions = new ToolStripComboBox();
+            cboFunctions.DropDownStyle = ComboBoxStyle.DropDownList;
+            cboFunctions.Size = new Size(140, 24);
+            cboFunctions.SelectedIndexChanged += new EventHandler(cboFunctions_SelectedIndexChanged);
+            tlsMain.Items.Add(cboFunctions);
+            menuItem(menu, command("Function Manager", "toolbar functions", functionManager), Keys.None, true);
+            menuItem(menu, command("Add Function", "toolbar function new", addFunction), Keys.None, true);
             tlsMain.Items.Add(new ToolStripSeparator());
 
             menu = topMenu("View");
@@ -137,13 +137,13 @@ namespace Flowgorithm
 
             menu = topMenu("Appearance");
             menuItem(menu, command("Color Scheme", "toolbar color scheme", ChooseColorScheme, () => !GUI.IsRunning), Keys.None, false);
-            menuItem(menu, command("Download Scheme", "toolbar download scheme", downloadScheme, () => !GUI.IsRunning), Keys.None, false);
+            menuItem(menu, command("Download Scheme", "toolbar download scheme", () => downloadScheme(), () => !GUI.IsRunning), Keys.None, false);
             menuItem(menu, command("Apply Scheme To Windows", "toolbar apply scheme", toggleApplyScheme, null, () => FormsApp.ApplySchemeToWindows), Keys.None, false);
             menu.DropDownItems.Add(new ToolStripSeparator());
-            menuItem(menu, command("Chart Style", "toolbar chart style", chooseChartStyle, () => !GUI.IsRunning), Keys.None, false);
-            menuItem(menu, command("Chart Style Editor", "", editChartStyle, () => !GUI.IsRunning), Keys.None, false);
+            menuItem(menu, command("Chart Style", "toolbar chart style", () => chooseChartStyle(), () => !GUI.IsRunning), Keys.None, false);
+            menuItem(menu, command("Chart Style Editor", "", () => editChartStyle(), () => !GUI.IsRunning), Keys.None, false);
             menu.DropDownItems.Add(new ToolStripSeparator());
-            menuItem(menu, command("Language", "toolbar translation", changeLanguage), Keys.None, false);
+            menuItem(menu, command("Language", "toolbar translation", () => changeLanguage()), Keys.None, false);
 
             menu = topMenu("Help");
             menuItem(menu, command("Help", "", () => FormsApp.OpenWebsite(FormsApp.LinkHelp)), Keys.F1, false);

@@ -1,4 +1,4 @@
-using static Flowgorithm.Exp;
+using Status = Flowgorithm.Exp.Status;
 using static Flowgorithm.GUI;
 using System;
 using System.ComponentModel;

@@ -718,9 +718,10 @@ namespace Flowgorithm
                     start = new Point(margin.Left, e.Item.Height / 2);
                     end   = new Point(e.Item.Width - margin.Right, e.Item.Height / 2);
                 }
-                // The item area is cleared to the strip fill before the line is drawn, hiding
-                // whatever the base drew.
-                e.Graphics.Clear(strip.FillColor);
+                // The item area is filled with the strip fill before the line is drawn, hiding
+                // whatever the base drew (Clear would wipe the whole strip where items share one
+                // unclipped Graphics, as under Mono).
+                e.Graphics.FillRectangle(new SolidBrush(strip.FillColor), 0, 0, e.Item.Width, e.Item.Height);
                 e.Graphics.DrawLine(pen, start, end);
                 pen.Dispose();
             }

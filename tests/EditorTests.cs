@@ -1,0 +1,247 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+// The program's windows and Main's program are process-wide: test classes that use them must not
+// run at the same time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Flowgorithm.Tests
+{
+    /// <summary>
+    /// The main window and its pop-ups, driven through their own buttons and menu items on one
+    /// UI thread (under Xvfb).
+    /// </summary>
+    public class EditorTests : IDisposable
+    {
+        /// <summary>One long-lived STA thread runs every window action, as a program's UI thread does.</summary>
+        static class Ui
+        {
+            static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+            static Ui()
+            {
+                var thread = new Thread(() => { foreach (var action in work.GetConsumingEnumerable()) action(); });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.IsBackground = true;
+                thread.Start();
+            }
+
+            public static void Run(Action action)
+            {
+                Exception error = null;
+                var done = new ManualResetEventSlim();
+                work.Add(() => { try { action(); } catch (Exception e) { error = e; } finally { done.Set(); } });
+                Assert.True(done.Wait(TimeSpan.FromSeconds(60)), "the window action did not finish");
+                if (error != null) throw new Exception("window action failed", error);
+            }
+        }
+
+        static readonly string folder = Path.Combine(Path.GetTempPath(), "editor-tests-" + Guid.NewGuid().ToString("N"));
+
+        public EditorTests()
+        {
+            Directory.CreateDirectory(folder);
+            Ui.Run(() =>
+            {
+                if (Main.Program == null) Main.Setup();
+            });
+        }
+
+        public void Dispose()
+        {
+            Ui.Run(() =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray()) form.Dispose();
+                FormsApp.EditorWindow?.Dispose();
+            });
+        }
+
+        /// <summary>Starts the editor as Program.Main does, shows it and lets its Shown run.</summary>
+        static void start(string argument)
+        {
+            Main.Program.Reset();
+            FormsApp.Setup(argument);
+            FormsApp.MustPromptLanguage = false;
+            FormsApp.EditorWindow.Show();
+            pump();
+        }
+
+        static void pump()
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        static T field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        static void click(object form, string button)
+        {
+            field<Button>(form, button).PerformClick();
+            pump();
+        }
+
+        /// <summary>Clicks the main window's menu item with the given caption key.</summary>
+        static void menu(string key)
+        {
+            string text = Main.Translation.Get("Editor", key);
+            var item = field<MenuStrip>(FormsApp.EditorWindow, "mnuMain").Items.Cast<ToolStripMenuItem>()
+                .SelectMany(top => top.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == text);
+            item.PerformClick();
+            pump();
+        }
+
+        /// <summary>Runs an action on the next dialog of type T once its modal loop is running.</summary>
+        static void whenDialog<T>(Action<T> action) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    action(dialog);
+                }
+            };
+            timer.Start();
+        }
+
+        static Stm.Block mainBody => Main.Program.DisplayFunction.Body;
+
+        static string[] statements(Stm.Block block)
+        {
+            return Enumerable.Range(0, block.Count).Select(i => block[i].GetType().Name).ToArray();
+        }
+
+        /// <summary>Adds a shape through MenuAdd's button, as a click on a connector does.</summary>
+        static void add(Stm.Block block, int index, string button)
+        {
+            FormsApp.ShowMenuAdd(100, 100, block, index);
+            pump();
+            click(FormsApp.AddShapeMenuWindow, button);
+        }
+
+        static void select(Stm.Statement statement, Stm.Block block)
+        {
+            Main.Program.ClearSelection();
+            statement.IsSelected = true;
+            Main.Program.Selection = new Flowchart.SelectResult();
+            Main.Program.Selection.Items.Add(statement);
+            Main.Program.Selection.Parent = block;
+        }
+
+        string saveProgram(string name)
+        {
+            string path = Path.Combine(folder, name);
+            var program = new Stm.Program();
+            program.Function(0).Body.Add(new Stm.Output { ExpressionText = "\"Hello\"" });
+            program.Save(path);
+            return path;
+        }
+
+        [Fact]
+        public void StartWithAFileArgumentOpensIt()
+        {
+            string path = saveProgram("start.fprg");
+            Ui.Run(() =>
+            {
+                start(path);
+                Assert.Equal(path, FormsApp.CurrentFilePath);
+                Assert.Equal(new[] { "Output" }, statements(mainBody));
+                Assert.Contains("start.fprg", FormsApp.EditorWindow.Text);
+                Assert.True(GUI.Editor.IsOpen);
+            });
+        }
+
+        [Fact]
+        public void ShapesAreAddedCutPastedAndUndoneThroughThePopups()
+        {
+            Ui.Run(() =>
+            {
+                start("");
+                add(mainBody, 0, "btnInput");
+                add(mainBody, 0, "btnOutput");
+                Assert.Equal(new[] { "Output", "Input" }, statements(mainBody));
+
+                // Cut the output (MenuSelected), paste it after the input (MenuAdd's paste).
+                select(mainBody[0], mainBody);
+                FormsApp.ShowMenuSelected(100, 100);
+                pump();
+                click(FormsApp.ClipboardMenuWindow, "btnCut");
+                Assert.Equal(new[] { "Input" }, statements(mainBody));
+                add(mainBody, -1, "btnPaste");
+                Assert.Equal(new[] { "Input", "Output" }, statements(mainBody));
+
+                FormsApp.ShowMenuUndo(100, 100);
+                pump();
+                click(FormsApp.UndoMenuWindow, "btnUndo");
+                Assert.Equal(new[] { "Input" }, statements(mainBody));
+                Assert.True(Main.Program.IsChanged);
+            });
+        }
+
+        [Fact]
+        public void SaveNewAndRecentFileRoundTrip()
+        {
+            string path = Path.Combine(folder, "round.fprg");
+            Ui.Run(() =>
+            {
+                start("");
+                add(mainBody, 0, "btnOutput");
+                FormsApp.CurrentFilePath = path;
+                menu("Save");
+                Assert.True(File.Exists(path));
+                Assert.False(Main.Program.IsChanged);
+
+                menu("New");
+                Assert.Equal(new string[0], statements(mainBody));
+                Assert.Equal("", FormsApp.CurrentFilePath);
+
+                // The saved file heads the recent files; its menu item opens it.
+                Assert.Equal(path, FormsApp.MRU[0]);
+                field<ToolStripMenuItem>(FormsApp.EditorWindow, "mnuRecent").DropDownItems[0].PerformClick();
+                pump();
+                Assert.Equal(path, FormsApp.CurrentFilePath);
+                Assert.Equal(new[] { "Output" }, statements(mainBody));
+            });
+        }
+
+        [Fact]
+        public void FunctionManagerAddsAndPastesAFunction()
+        {
+            Ui.Run(() =>
+            {
+                start("");
+                var manager = new FunctionManager { program = Main.Program };
+                manager.Show();
+                pump();
+                whenDialog<EditFunction>(dialog =>
+                {
+                    dialog.FunctionName = "Twice";
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                click(manager, "btnAdd");
+                Assert.NotNull(Main.Program.Function("Twice"));
+
+                manager.GetType().GetField("currentFunction", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(manager, Main.Program.Function("Twice"));
+                click(manager, "btnCopy");
+                click(manager, "btnPaste");
+                Assert.NotNull(Main.Program.Function("Twice2"));
+                Assert.True(manager.Changed);
+            });
+        }
+    }
+}
