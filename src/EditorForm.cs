@@ -407,18 +407,33 @@ namespace Flowgorithm
             if (info.IsShape && info.Statement is Stm.Block)
             {
                 // A connector: the statement is the block and Index the place in it.
+                renew(FormsApp.AddShapeMenuWindow);
                 FormsApp.ShowMenuAdd(p.X, p.Y, info.Statement as Stm.Block, info.Index);
             }
             else if (info.IsShape && info.Statement != null && info.IsSelected &&
                 (e.Button == MouseButtons.Right || wasSelected))
             {
+                renew(FormsApp.ClipboardMenuWindow);
                 FormsApp.ShowMenuSelected(p.X, p.Y);
             }
             else if (!info.IsShape && e.Button == MouseButtons.Right)
             {
+                renew(FormsApp.UndoMenuWindow);
                 FormsApp.ShowMenuUndo(p.X, p.Y);
             }
             wasSelected = false;
+        }
+
+        /// <summary>
+        /// A hidden pop-up is dropped so that FormsApp shows a new one: under Mono a borderless
+        /// form whose Owner was cleared when it hid stays off screen when shown again.
+        /// </summary>
+        private void renew(Form popup)
+        {
+            if (popup != null && !popup.Visible)
+            {
+                popup.Dispose();
+            }
         }
 
         private void picChart_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -840,6 +855,7 @@ namespace Flowgorithm
             vsChart.Maximum = Main.Program.TotalHeight - 1;
             vsChart.Value = Main.Program.Window.Y;
             isWorking = false;
+            RefreshControls();
             // A chart that shrank (zoom out, delete) pulls the scroll values back; the window
             // follows them.
             if (hsChart.Value != Main.Program.Window.X || vsChart.Value != Main.Program.Window.Y)
@@ -875,7 +891,7 @@ namespace Flowgorithm
                 foreach (ToolStripItem item in c.Items)
                 {
                     item.Text = Main.Translation.Get("Editor", c.Key);
-                    item.ToolTipText = item.Text;
+                    item.ToolTipText = item is ToolStripButton ? item.Text : "";
                     if (c.Icon != "")
                     {
                         item.Image = FormsApp.Icons[c.Icon];

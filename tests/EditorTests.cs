@@ -60,6 +60,7 @@ namespace Flowgorithm.Tests
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray()) form.Dispose();
                 FormsApp.EditorWindow?.Dispose();
             });
+            Directory.Delete(folder, true);
         }
 
         /// <summary>Starts the editor as Program.Main does, shows it and lets its Shown run.</summary>
