@@ -735,6 +735,7 @@ namespace Flowgorithm
                 _changed = false;
                 Changed = true;
                 updatePreview();
+                updateTitle();
             }
         }
 
@@ -789,7 +790,7 @@ namespace Flowgorithm
                          Main.Translation.Get("Dialog", "All Files") + " (*.*)|*.*";
             // Only the file name part of the old path is offered as the suggested name.
             result = FormsApp.PromptFileSave(this, Main.Translation.Get("Dialog", "Save Chart Style"), filter,
-                "fclr", Path.GetFileName(defaultFilePath));
+                "fcht", Path.GetFileName(defaultFilePath));
 
             // When the dialog is cancelled nothing is written, and the change flags stay as they
             // were.

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace Flowgorithm
 {
-    public class DownloadScheme : Form
+    internal class DownloadScheme : Form
     {
         private int isWorkingCounter;
 
@@ -35,7 +35,7 @@ namespace Flowgorithm
 
             lblShape.BackgroundImage = FormsApp.CreateHeader(lblShape);
 
-            lblAbout.ForeColor = FormsApp.GetWindowColor(FormsApp.WindowColor.HeadText);
+            lblAbout.ForeColor = FormsApp.GetWindowColor(FormsApp.WindowColor.WindowHeader).TextColor;
             lblAbout.BackgroundImage = FormsApp.CreateHeader(lblAbout);
             lblPad.BackgroundImage = FormsApp.CreateHeader(lblPad);
 
@@ -90,7 +90,7 @@ namespace Flowgorithm
 
         private bool loadWebsiteList()
         {
-            string iniText = downloadText("http://www.flowchart-schemes.example/download/schemes.ini");
+            string iniText = downloadText(FormsApp.FileLinkSchemeINI);
             if (iniText == "")
                 return false;
             Main.DownloadFileList.ParseINI(iniText);

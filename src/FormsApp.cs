@@ -16,7 +16,7 @@ namespace Flowgorithm
         public const string LinkDownload           = "http://www.chart-editor.example/download";
         public const string LinkGetSchemes         = "http://www.chart-editor.example/schemes";
         public const string FileLinkCheckVersion   = "http://www.chart-editor.example/download/version.txt";
-        public const string FileLinkSchemeINI      = "http://www.chart-editor.example/download/schemes.ini";
+        public static string FileLinkSchemeINI     => Settings.Load("Scheme Catalog", "http://www.chart-editor.example/download/schemes.ini", false);
 
         public const bool   InProgress = false;
 

@@ -118,7 +118,7 @@ namespace Flowgorithm
 
     private bool loadWebsiteList()
     {
-      string text = downloadText("http://www.schemes-catalog.example/download/schemes.ini");
+      string text = downloadText(FormsApp.FileLinkSchemeINI);
       if (text == "")
         return false;
 
@@ -168,7 +168,7 @@ namespace Flowgorithm
       {
         // Built-in entries store their index as text; lstColorScheme_ItemClicked tells them from
         // URLs by whether the text parses as an integer.
-        classic.Add(Main.Translation.Get("Color Scheme", Main.ColorSchemes.NameAt(i), ""), i.ToString());
+        classic.Add(Main.Translation.Get("Color Scheme", Main.ColorSchemes.NameAt(i), Main.ColorSchemes.NameAt(i)), i.ToString());
       }
       lstCategory.Add(Main.Translation.Get("Color Scheme", "Classic"), classic);
       for (j = 0; j < directory.Count; j++)
@@ -185,9 +185,9 @@ namespace Flowgorithm
       SettingsManager.Section classic = new SettingsManager.Section();
       for (int i = 0; i < Main.ColorSchemes.Count; i++)
       {
-        classic.Add(Main.Translation.Get("Color Scheme", Main.ColorSchemes.NameAt(i), ""), i.ToString());
+        classic.Add(Main.Translation.Get("Color Scheme", Main.ColorSchemes.NameAt(i), Main.ColorSchemes.NameAt(i)), i.ToString());
       }
-      lstCategory.Add(Main.Translation.Get("Chart Style", "Default"), classic);
+      lstCategory.Add(Main.Translation.Get("Color Scheme", "Classic"), classic);
       lstCategory.EndUpdate();
     }
     private void clearCategoryItems()

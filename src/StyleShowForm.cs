@@ -2,7 +2,7 @@ namespace Flowgorithm {
     /// <summary>
     /// ToString returns the label, so a combo box shows the label while keeping the scheme.
     /// </summary>
-    public class ColorSchemeDropdownItem {
+    internal class ColorSchemeDropdownItem {
         public string Label;
         public ColorScheme Scheme;
 
@@ -19,7 +19,7 @@ namespace Flowgorithm {
     /// <summary>
     /// The list control shows the label text; the item carries the style to apply.
     /// </summary>
-    public class ChartStyleDropdownItem {
+    internal class ChartStyleDropdownItem {
         public string Label;
         public ChartStyle Config;
 
