@@ -1,6 +1,3 @@
-using Magic.UI;
-using Stm;
-using Stm.Extras;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -199,10 +196,9 @@ namespace Flowgorithm
                     val = max;
             }
             else
-                val = 0;
+                val = min;
             // Truncates toward zero after clamping, so a font size of "12.9" becomes 12. Text that
-            // does not parse becomes 0 even when min is above it, so a blank font size gives 0,
-            // not 4.
+            // does not parse becomes min, so a blank font size gives 4.
             result = (int)val;
             return result;
         }
@@ -315,17 +311,17 @@ namespace Flowgorithm
             this.lblMargin = new System.Windows.Forms.Label();
             this.btnDone = new System.Windows.Forms.Button();
             this.btnExport = new System.Windows.Forms.Button();
-            this.lstFunctions = new Magic.UI.CustomOptionList();
-            this.lblCurrentStyle = new Magic.UI.CustomLabel();
-            this.lblCurrentScheme = new Magic.UI.CustomLabel();
+            this.lstFunctions = new CustomOptionList();
+            this.lblCurrentStyle = new CustomLabel();
+            this.lblCurrentScheme = new CustomLabel();
             this.btnChangeChartStyle = new System.Windows.Forms.Button();
             this.btnChangeScheme = new System.Windows.Forms.Button();
             this.lblColorPreview = new System.Windows.Forms.Label();
             this.lblFunction = new System.Windows.Forms.Label();
             this.lblColor = new System.Windows.Forms.Label();
             this.lblStyle = new System.Windows.Forms.Label();
-            this.txtMargin = new Magic.UI.CustomTextBox();
-            this.txtFontSize = new Magic.UI.CustomTextBox();
+            this.txtMargin = new CustomTextBox();
+            this.txtFontSize = new CustomTextBox();
             this.lblIcon = new System.Windows.Forms.Label();
             this.lblTitle = new System.Windows.Forms.Label();
             this.SuspendLayout();
@@ -378,9 +374,9 @@ namespace Flowgorithm
             this.lstFunctions.CheckedBackColor = System.Drawing.SystemColors.Highlight;
             this.lstFunctions.CheckedBorderColor = System.Drawing.SystemColors.ControlDark;
             this.lstFunctions.CheckmarkColor = System.Drawing.SystemColors.HighlightText;
-            this.lstFunctions.Icon = Magic.UI.CustomOption.DisplayIcon.Circle;
+            this.lstFunctions.Icon = CustomOption.DisplayIcon.Circle;
             this.lstFunctions.Location = new System.Drawing.Point(16, 124);
-            this.lstFunctions.Mode = Magic.UI.CustomOption.ClickMode.Radio;
+            this.lstFunctions.Mode = CustomOption.ClickMode.Radio;
             this.lstFunctions.Name = "lstFunctions";
             this.lstFunctions.Padding = new System.Windows.Forms.Padding(4);
             this.lstFunctions.Rows = 4;

@@ -82,6 +82,7 @@ namespace Flowgorithm
             lblTitle.Text = Main.Translation.Get("Print", "Title");
             Text = Main.Translation.Get("Print", "Title");
 
+            lblFunction.Text = Main.Translation.Get("Print", "Function Label");
             lblColor.Text = Main.Translation.Get("Print", "Color Label");
             lblStyle.Text = Main.Translation.Get("Print", "Style Label");
             lblMargins.Text = Main.Translation.Get("Print", "Margin Tab");
