@@ -311,7 +311,8 @@ namespace Flowgorithm
                 // GetTempFileName creates the empty file that ExportEMF then writes into.
                 sFilename = Path.GetTempFileName();
                 tempProgram.ExportEMF(sFilename, created, ssimple);
-                image = (Image)new Metafile(sFilename);
+                // Mono draws a Metafile blank, so the page shows the chart bitmap that ExportEMF's Refresh drew.
+                image = new Bitmap(tempProgram.Image);
 
                 // The metafile size is divided by 1.5 before it is compared with MarginBounds,
                 // which is in hundredths of an inch. A 1200 by 1800 image counts as 800 by 1200.
