@@ -171,6 +171,26 @@ namespace Flowgorithm.Tests
             }
         }
 
+        [Fact]
+        public void EachStepStopsAtTheNextStatementOrLoopTest()
+        {
+            var program = new Stm.Program();
+            var loop = new Stm.WhileLoop { ExpressionText = "i < 2" };
+            loop.Body.Add(Assign("i", "i + 1"));
+            Fill(program.Function("Main").Body, Declare("i", Exp.BaseType.Integer), Assign("i", "0"), loop, Output("i"));
+
+            var steps = new List<string>();
+            do
+            {
+                var result = program.ExecuteStatement();
+                steps.Add((program.CurrentStatement == null ? "end" : program.CurrentStatement.ID.ToString()) + " " + result.Response);
+            } while (!program.IsEnded);
+
+            Assert.Equal(new[] {
+                "Declare None", "Assign MemoryUpdated", "While MemoryUpdated", "Assign None", "While MemoryUpdated",
+                "Assign None", "While MemoryUpdated", "Output None", "end Completed" }, steps);
+        }
+
         [Theory]
         [InlineData("undeclared variable", Exp.Status.Code.VarNotDeclared)]
         [InlineData("input of the wrong type", Exp.Status.Code.AssignTypeMismatch)]
