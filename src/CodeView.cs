@@ -317,6 +317,7 @@ namespace Flowgorithm {
 					} else {
 						startLine = middlePos;
 					}
+					redrawImage = true;
 				}
 			} catch { }
 		}
