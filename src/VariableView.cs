@@ -2,8 +2,9 @@ namespace Flowgorithm
 {
 	using System;
 	using System.Drawing;
-	using Exp;
-	using Vector;
+	using static Exp;
+	using static Vector;
+	using Size = System.Drawing.Size;
 	
 	internal class VariableView
 	{
