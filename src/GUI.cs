@@ -2069,6 +2069,7 @@ namespace Flowgorithm
       public void MakeVisible(Stm.Statement active)
       {
         view.MakeVisible(active);
+        StartLine = view.StartLine;
       }
 
       public enum LineStyleType
