@@ -70,7 +70,6 @@ internal class SourceCodeForm : Form, GUI.IViewScreen {
 
         //Scale and set Font
         FormsApp.SetFontAndScale(this);
-        FormsApp.SetColors((Form)this);
 
         // Redo controls
         arrangeControls();
