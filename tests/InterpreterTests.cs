@@ -4,10 +4,6 @@ using System.IO;
 using Flowgorithm;
 using Xunit;
 
-// Programs draw (GDI+) and the editing tests use the clipboard on their own thread: under Mono the
-// two at once crash the test host, so test classes run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Flowgorithm.Tests
 {
     /// <summary>
