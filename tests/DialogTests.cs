@@ -9,16 +9,24 @@ namespace Flowgorithm.Tests
     /// The edit dialogs driven as a user drives them: once a dialog shows, type into its named
     /// fields and press OK or Cancel.
     /// </summary>
-    public class DialogTests
+    public class DialogTests : IDisposable
     {
-        static DialogTests()
+        /// <summary>
+        /// As the program starts, on this test's thread: the model, the forms, icons and
+        /// settings, then the main window, which binds itself to GUI.Editor when shown.
+        /// </summary>
+        public DialogTests()
         {
-            // As the program starts: the model, then the forms, icons and settings.
-            if (FormsApp.EditorWindow == null)
-            {
-                Main.Setup();
-                FormsApp.Setup("");
-            }
+            Main.Setup();
+            FormsApp.Setup("");
+            FormsApp.MustPromptLanguage = false;
+            FormsApp.EditorWindow.Show();
+            for (int i = 0; i < 20; i++) Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            FormsApp.EditorWindow.Dispose();
         }
 
         /// <summary>
