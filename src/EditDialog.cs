@@ -17,6 +17,7 @@ namespace Flowgorithm
         private readonly string section;
         private readonly Image headerImage;
         private int top;
+        private Control firstField;
 
         private Label lblShape;
         private Label lblTitle;
@@ -161,6 +162,7 @@ namespace Flowgorithm
         /// </summary>
         protected T Place<T>(T control, int left, int width, int height, bool endRow) where T : Control
         {
+            if (firstField == null && !(control is Label)) firstField = control;
             control.Location = new Point(margin + left, top);
             control.Size = new Size(width, height);
             Controls.Add(control);
@@ -184,6 +186,8 @@ namespace Flowgorithm
 
             //Fit everything on form
             ClientSize = new Size(pnlFooter.Width, pnlFooter.Bottom);
+            // Typing goes straight into the first field.
+            ActiveControl = firstField;
             base.OnLoad(e);
         }
 
