@@ -476,8 +476,10 @@ internal class SourceCodeForm : Form, GUI.IViewScreen {
 
     private void showMenu() {
 
-        if(menu == null)
-            menu = new MenuChooseGenerator();
+        // A fresh menu each time: under Mono a menu form that was hidden does not show again.
+        if(menu != null)
+            menu.Dispose();
+        menu = new MenuChooseGenerator();
 
         Point x;
         int x1;
