@@ -82,6 +82,7 @@ namespace Flowgorithm
             lblTitle.Text = Main.Translation.Get("Print", "Title");
             Text = Main.Translation.Get("Print", "Title");
 
+            lblFunction.Text = Main.Translation.Get("Print", "Function Label");
             lblColor.Text = Main.Translation.Get("Print", "Color Label");
             lblStyle.Text = Main.Translation.Get("Print", "Style Label");
             lblMargins.Text = Main.Translation.Get("Print", "Margin Tab");
@@ -310,7 +311,8 @@ namespace Flowgorithm
                 // GetTempFileName creates the empty file that ExportEMF then writes into.
                 sFilename = Path.GetTempFileName();
                 tempProgram.ExportEMF(sFilename, created, ssimple);
-                image = (Image)new Metafile(sFilename);
+                // Mono draws a Metafile blank, so the page shows the chart bitmap that ExportEMF's Refresh drew.
+                image = new Bitmap(tempProgram.Image);
 
                 // The metafile size is divided by 1.5 before it is compared with MarginBounds,
                 // which is in hundredths of an inch. A 1200 by 1800 image counts as 800 by 1200.
