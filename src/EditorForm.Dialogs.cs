@@ -53,7 +53,7 @@ namespace Flowgorithm
 
         partial void editChartStyle()
         {
-            ChartStyleEditor window = new ChartStyleEditor { ColorScheme = Main.ColorScheme, ChartStyle = Main.ChartStyle };
+            ChartStyleEditor window = new ChartStyleEditor { ColorScheme = Main.ColorScheme, ChartStyle = new ChartStyle(Main.ChartStyle) };
             window.ShowDialog(this);
             if (window.Changed)
             {
