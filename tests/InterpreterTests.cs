@@ -4,9 +4,8 @@ using System.IO;
 using Flowgorithm;
 using Xunit;
 
-// Programs draw (GDI+) and the editing tests use the clipboard on their own thread: under Mono the
-// two at once crash the test host, so test classes run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// Test classes run one after another (the assembly attribute is in EditorTests.cs): under Mono,
+// programs drawing (GDI+) and the editing tests' clipboard thread at once crash the test host.
 
 namespace Flowgorithm.Tests
 {
