@@ -36,9 +36,9 @@ namespace Flowgorithm.Tests
         static Stm.Program fromText(string mainBody, string functions = "")
         {
             string path = Path.GetTempFileName();
-            File.WriteAllText(path, "<?xml version=\"1.0\"?><flowgorithm fileversion=\"3.0\"><attributes/>"
+            File.WriteAllText(path, "<?xml version=\"1.0\"?><program fileversion=\"3.0\"><attributes/>"
                 + "<function name=\"Main\" type=\"None\" variable=\"\"><parameters/><body>" + mainBody
-                + "</body></function>" + functions + "</flowgorithm>");
+                + "</body></function>" + functions + "</program>");
             var program = new Stm.Program();
             program.Open(path);
             File.Delete(path);
