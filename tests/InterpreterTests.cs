@@ -4,9 +4,6 @@ using System.IO;
 using Flowgorithm;
 using Xunit;
 
-// Test classes run one after another (the assembly attribute is in EditorTests.cs): under Mono,
-// programs drawing (GDI+) and the editing tests' clipboard thread at once crash the test host.
-
 namespace Flowgorithm.Tests
 {
     /// <summary>
