@@ -74,6 +74,27 @@ namespace Flowgorithm.Tests
         }
 
         [Fact]
+        public void ClosingKeepsTheLanguageAndLineNumbersForTheNextWindow()
+        {
+            Ui.Run(() =>
+            {
+                var form = open();
+                choose(form, "btnRuby");
+                ((ToolStripButton)Ui.Field(form, "btnLineNumbers")).PerformClick();
+                Assert.False(GUI.SourceCode.ShowLineNumbers);
+                form.Close();
+                Assert.Equal("ruby", FormsApp.SourceCodeLanguage);
+                Assert.False(FormsApp.SourceCodeLineNumbers);
+
+                GUI.SourceCode.SetGeneratorWithKey("auto");
+                GUI.SourceCode.ShowLineNumbers = true;
+                GUI.Display(GUI.WindowID.SourceCode);
+                Assert.Equal("ruby", GUI.SourceCode.Generator.Key);
+                Assert.False(GUI.SourceCode.ShowLineNumbers);
+            });
+        }
+
+        [Fact]
         public void RunScrollsTheCodeToTheRunningStatement()
         {
             Ui.Run(() =>
