@@ -196,6 +196,7 @@ namespace Flowgorithm.Tests
                     var schemes = field<CustomOptionList>(dialog, "lstColorScheme");
                     rows = Enumerable.Range(0, schemes.Count).Select(i => schemes[i].Caption).ToArray();
                     clickRow(schemes, "Blueprints");
+                    mouseDown(field<CustomOption>(dialog, "chkApplyToAll"));
                     field<Button>(dialog, "btnOK").PerformClick();
                 });
                 FormsApp.EditorWindow.ChooseColorScheme();
@@ -208,6 +209,9 @@ namespace Flowgorithm.Tests
                 Color page = blueprints["Page"].FillColor;
                 Assert.Equal(page, Main.Program.Styles["Page"].FillColor);
                 Assert.Equal(page.ToArgb(), Main.Program.Image.GetPixel(1, 1).ToArgb());
+                // "Apply the scheme to all windows" was ticked: the main window takes the page colour too.
+                Assert.True(FormsApp.ApplySchemeToWindows);
+                Assert.Equal(page.ToArgb(), FormsApp.EditorWindow.BackColor.ToArgb());
             });
         }
 
