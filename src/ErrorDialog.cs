@@ -1,5 +1,5 @@
-using Exp;
-using GUI;
+using Status = Flowgorithm.Exp.Status;
+using static Flowgorithm.GUI;
 using System;
 using System.ComponentModel;
 using System.Drawing;
