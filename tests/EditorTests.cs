@@ -19,29 +19,6 @@ namespace Flowgorithm.Tests
     /// </summary>
     public class EditorTests : IDisposable
     {
-        /// <summary>One long-lived STA thread runs every window action, as a program's UI thread does.</summary>
-        static class Ui
-        {
-            static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
-
-            static Ui()
-            {
-                var thread = new Thread(() => { foreach (var action in work.GetConsumingEnumerable()) action(); });
-                thread.SetApartmentState(ApartmentState.STA);
-                thread.IsBackground = true;
-                thread.Start();
-            }
-
-            public static void Run(Action action)
-            {
-                Exception error = null;
-                var done = new ManualResetEventSlim();
-                work.Add(() => { try { action(); } catch (Exception e) { error = e; } finally { done.Set(); } });
-                Assert.True(done.Wait(TimeSpan.FromSeconds(60)), "the window action did not finish");
-                if (error != null) throw new Exception("window action failed", error);
-            }
-        }
-
         static readonly string folder = Path.Combine(Path.GetTempPath(), "editor-tests-" + Guid.NewGuid().ToString("N"));
 
         public EditorTests()

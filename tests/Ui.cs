@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Flowgorithm.Tests
+{
+    /// <summary>
+    /// Runs test bodies on one long-lived thread that starts the program as Program.Main does
+    /// (Main.Setup, FormsApp.Setup), so every window lives on the thread that made it.
+    /// </summary>
+    static class Ui
+    {
+        static readonly BlockingCollection<Action> work = start();
+
+        static BlockingCollection<Action> start()
+        {
+            var queue = new BlockingCollection<Action>();
+            var thread = new Thread(() => { foreach (var action in queue.GetConsumingEnumerable()) action(); });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return queue;
+        }
+
+        public static void Run(Action body)
+        {
+            Exception failure = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                work.Add(() => { try { body(); } catch (Exception x) { failure = x; } finally { done.Set(); } });
+                Assert.True(done.Wait(TimeSpan.FromSeconds(60)), "the window action did not finish");
+            }
+            if (failure != null)
+                throw new Exception(failure.Message, failure);
+        }
+
+        /// <summary>
+        /// Starts the program's windows on this thread as Program.Main does, then loads a program
+        /// whose Main body is the given statements.
+        /// </summary>
+        public static void Load(string body)
+        {
+            if (Main.Program == null) Main.Setup();
+            Main.Program.Reset();
+            FormsApp.Setup("");
+            FormsApp.MustPromptLanguage = false;
+            FormsApp.EditorWindow.Show();
+            GUI.Halt();
+            string path = Path.Combine(Path.GetTempPath(), "runwin-" + Guid.NewGuid() + ".fprg");
+            File.WriteAllText(path, "<?xml version=\"1.0\"?><program fileversion=\"3.0\"><function name=\"Main\" type=\"None\" variable=\"\"><parameters/><body>" + body + "</body></function></program>");
+            Main.Program.Open(path);
+            File.Delete(path);
+        }
+
+        /// <summary>Closes every window, so no later test meets a window of this thread.</summary>
+        public static void CloseAll()
+        {
+            Run(() =>
+            {
+                GUI.Halt();
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray()) form.Dispose();
+                FormsApp.EditorWindow?.Dispose();
+            });
+        }
+
+        public static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>Closes the first modal window of the given type that opens, and keeps its text.</summary>
+        public static System.Windows.Forms.Timer CloseWhenShown<T>(Action<T> seen) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Stop();
+                    seen(form);
+                    form.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+    }
+}
