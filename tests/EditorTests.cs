@@ -221,5 +221,46 @@ namespace Flowgorithm.Tests
                 Assert.True(manager.Changed);
             });
         }
+
+        [Fact]
+        public void ProgramAttributesLayoutAndZoomFromTheMenus()
+        {
+            Ui.Run(() =>
+            {
+                start("");
+                whenDialog<EditProgramAttributes>(dialog =>
+                {
+                    dialog.ProgramName = "Payroll";
+                    dialog.Authors = "Ada";
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                menu("Program Attributes");
+                Assert.Equal("Payroll", Main.Program.ProgramName);
+                Assert.Equal("Ada", Main.Program.Authors);
+                Assert.True(Main.Program.IsChanged);
+
+                whenDialog<LayoutChooser>(dialog => click(dialog, "btnConsole"));
+                menu("Layout Windows");
+                Assert.True(GUI.Console.IsOpen);
+                Assert.True(FormsApp.EditorWindow.Width < Screen.PrimaryScreen.WorkingArea.Width * 0.6);
+
+                float size = Main.Program.Font.Size;
+                menu("Zoom In");
+                Assert.True(Main.Program.Font.Size > size);
+            });
+        }
+
+        [Fact]
+        public void HomepageWithoutABrowserShowsTheErrorDialog()
+        {
+            Ui.Run(() =>
+            {
+                start("");
+                bool shown = false;
+                whenDialog<ErrorDialog>(dialog => { shown = true; dialog.Close(); });
+                menu("Homepage");
+                Assert.True(shown);
+            });
+        }
     }
 }
