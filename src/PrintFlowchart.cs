@@ -314,7 +314,7 @@ namespace Flowgorithm
                 // Mono draws a Metafile blank, so the page shows the chart bitmap that ExportEMF's Refresh drew.
                 image = new Bitmap(tempProgram.Image);
 
-                // The metafile size is divided by 1.5 before it is compared with MarginBounds,
+                // The image size is divided by 1.5 before it is compared with MarginBounds,
                 // which is in hundredths of an inch. A 1200 by 1800 image counts as 800 by 1200.
                 imageWidth = (int)Math.Ceiling(image.Width * 100.0 / 150.0);
                 imageHeight = (int)Math.Ceiling(image.Height * 100.0 / 150.0);
@@ -360,7 +360,7 @@ namespace Flowgorithm
                 printIndex++;
                 e.HasMorePages = printIndex < printList.Count;
 
-                // The Metafile keeps the temp file open, so it is disposed before the delete.
+                // The image is disposed before the temp file is deleted.
                 // Failures here are swallowed so they are not reported as a print error.
                 try
                 {
