@@ -40,34 +40,15 @@ namespace Flowgorithm.Tests
             Directory.Delete(folder, true);
         }
 
-        /// <summary>Starts the editor as Program.Main does, shows it and lets its Shown run.</summary>
-        static void start(string argument)
-        {
-            Main.Program.Reset();
-            FormsApp.Setup(argument);
-            FormsApp.MustPromptLanguage = false;
-            FormsApp.EditorWindow.Show();
-            pump();
-        }
-
-        static void pump()
-        {
-            for (int i = 0; i < 20; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
         static T field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            return (T)Ui.Field(owner, name);
         }
 
         static void click(object form, string button)
         {
             field<Button>(form, button).PerformClick();
-            pump();
+            Ui.Pump();
         }
 
         /// <summary>Clicks the main window's menu item with the given caption key.</summary>
@@ -77,23 +58,7 @@ namespace Flowgorithm.Tests
             var item = field<MenuStrip>(FormsApp.EditorWindow, "mnuMain").Items.Cast<ToolStripMenuItem>()
                 .SelectMany(top => top.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == text);
             item.PerformClick();
-            pump();
-        }
-
-        /// <summary>Runs an action on the next dialog of type T once its modal loop is running.</summary>
-        static void whenDialog<T>(Action<T> action) where T : Form
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    action(dialog);
-                }
-            };
-            timer.Start();
+            Ui.Pump();
         }
 
         static Stm.Block mainBody => Main.Program.DisplayFunction.Body;
@@ -107,7 +72,7 @@ namespace Flowgorithm.Tests
         static void add(Stm.Block block, int index, string button)
         {
             FormsApp.ShowMenuAdd(100, 100, block, index);
-            pump();
+            Ui.Pump();
             click(FormsApp.AddShapeMenuWindow, button);
         }
 
@@ -135,7 +100,7 @@ namespace Flowgorithm.Tests
             string path = saveProgram("start.fprg");
             Ui.Run(() =>
             {
-                start(path);
+                Ui.Start(path);
                 Assert.Equal(path, FormsApp.CurrentFilePath);
                 Assert.Equal(new[] { "Output" }, statements(mainBody));
                 Assert.Contains("start.fprg", FormsApp.EditorWindow.Text);
@@ -148,7 +113,7 @@ namespace Flowgorithm.Tests
         {
             Ui.Run(() =>
             {
-                start("");
+                Ui.Start("");
                 add(mainBody, 0, "btnInput");
                 add(mainBody, 0, "btnOutput");
                 Assert.Equal(new[] { "Output", "Input" }, statements(mainBody));
@@ -156,14 +121,14 @@ namespace Flowgorithm.Tests
                 // Cut the output (MenuSelected), paste it after the input (MenuAdd's paste).
                 select(mainBody[0], mainBody);
                 FormsApp.ShowMenuSelected(100, 100);
-                pump();
+                Ui.Pump();
                 click(FormsApp.ClipboardMenuWindow, "btnCut");
                 Assert.Equal(new[] { "Input" }, statements(mainBody));
                 add(mainBody, -1, "btnPaste");
                 Assert.Equal(new[] { "Input", "Output" }, statements(mainBody));
 
                 FormsApp.ShowMenuUndo(100, 100);
-                pump();
+                Ui.Pump();
                 click(FormsApp.UndoMenuWindow, "btnUndo");
                 Assert.Equal(new[] { "Input" }, statements(mainBody));
                 Assert.True(Main.Program.IsChanged);
@@ -176,7 +141,7 @@ namespace Flowgorithm.Tests
             string path = Path.Combine(folder, "round.fprg");
             Ui.Run(() =>
             {
-                start("");
+                Ui.Start("");
                 add(mainBody, 0, "btnOutput");
                 FormsApp.CurrentFilePath = path;
                 menu("Save");
@@ -190,7 +155,7 @@ namespace Flowgorithm.Tests
                 // The saved file heads the recent files; its menu item opens it.
                 Assert.Equal(path, FormsApp.MRU[0]);
                 field<ToolStripMenuItem>(FormsApp.EditorWindow, "mnuRecent").DropDownItems[0].PerformClick();
-                pump();
+                Ui.Pump();
                 Assert.Equal(path, FormsApp.CurrentFilePath);
                 Assert.Equal(new[] { "Output" }, statements(mainBody));
             });
@@ -201,11 +166,11 @@ namespace Flowgorithm.Tests
         {
             Ui.Run(() =>
             {
-                start("");
+                Ui.Start("");
                 var manager = new FunctionManager { program = Main.Program };
                 manager.Show();
-                pump();
-                whenDialog<EditFunction>(dialog =>
+                Ui.Pump();
+                Ui.WhenShown<EditFunction>(dialog =>
                 {
                     dialog.FunctionName = "Twice";
                     dialog.DialogResult = DialogResult.OK;
@@ -227,8 +192,8 @@ namespace Flowgorithm.Tests
         {
             Ui.Run(() =>
             {
-                start("");
-                whenDialog<EditProgramAttributes>(dialog =>
+                Ui.Start("");
+                Ui.WhenShown<EditProgramAttributes>(dialog =>
                 {
                     dialog.ProgramName = "Payroll";
                     dialog.Authors = "Ada";
@@ -239,7 +204,7 @@ namespace Flowgorithm.Tests
                 Assert.Equal("Ada", Main.Program.Authors);
                 Assert.True(Main.Program.IsChanged);
 
-                whenDialog<LayoutChooser>(dialog => click(dialog, "btnConsole"));
+                Ui.WhenShown<LayoutChooser>(dialog => click(dialog, "btnConsole"));
                 menu("Layout Windows");
                 Assert.True(GUI.Console.IsOpen);
                 Assert.True(FormsApp.EditorWindow.Width < Screen.PrimaryScreen.WorkingArea.Width * 0.6);
@@ -255,9 +220,9 @@ namespace Flowgorithm.Tests
         {
             Ui.Run(() =>
             {
-                start("");
+                Ui.Start("");
                 bool shown = false;
-                whenDialog<ErrorDialog>(dialog => { shown = true; dialog.Close(); });
+                Ui.WhenShown<ErrorDialog>(dialog => { shown = true; dialog.Close(); });
                 menu("Homepage");
                 Assert.True(shown);
             });

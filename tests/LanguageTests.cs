@@ -66,32 +66,10 @@ namespace Flowgorithm.Tests
             return result;
         }
 
-        static void start()
-        {
-            Main.Program.Reset();
-            FormsApp.Setup("");
-            FormsApp.MustPromptLanguage = false;
-            FormsApp.EditorWindow.Show();
-            pump();
-        }
-
-        static void pump()
-        {
-            for (int i = 0; i < 20; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
         /// <summary>A private field, declared on the owner's class or a base class.</summary>
         static T field<T>(object owner, string name)
         {
-            for (Type type = owner.GetType(); ; type = type.BaseType)
-            {
-                FieldInfo info = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (info != null) return (T)info.GetValue(owner);
-            }
+            return (T)Ui.Field(owner, name);
         }
 
         /// <summary>Every item of the main window's menu bar and toolbar, drop-downs included.</summary>
@@ -114,20 +92,10 @@ namespace Flowgorithm.Tests
         /// <summary>Opens the language dialog from the main window's menu; action runs once it is up.</summary>
         static void changeLanguage(Action<ChangeTranslation> action)
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                ChangeTranslation dialog = Application.OpenForms.OfType<ChangeTranslation>().FirstOrDefault(f => f.Visible);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    action(dialog);
-                }
-            };
-            timer.Start();
+            Ui.WhenShown(action);
             string text = Main.Translation.Get("Editor", "Language");
             editorItems().OfType<ToolStripMenuItem>().First(i => i.Text == text).PerformClick();
-            pump();
+            Ui.Pump();
         }
 
         [Fact]
@@ -162,7 +130,7 @@ namespace Flowgorithm.Tests
             var faults = new List<string>();
             Ui.Run(() =>
             {
-                start();
+                Ui.Start("");
                 foreach (var file in languageFiles().Where(f => f.Value != null).OrderBy(f => f.Key))
                 {
                     // What the language dialog's OK leads to in the main window.
@@ -180,7 +148,7 @@ namespace Flowgorithm.Tests
         {
             Ui.Run(() =>
             {
-                start();
+                Ui.Start("");
                 changeLanguage(dialog => field<Button>(dialog, "btnENUK").PerformClick());
                 Assert.Equal("en-gb", Main.Translation.Code);
                 Assert.Equal("en-gb", Settings.Load("Language", "", false));
@@ -201,7 +169,7 @@ namespace Flowgorithm.Tests
                 .Replace("[Main]\nCode=en\n", "[Main]\nCode=xx\n").Replace("[Editor]\nFile=File\n", "[Editor]\nFile=Fichier de test\n"));
             Ui.Run(() =>
             {
-                start();
+                Ui.Start("");
                 changeLanguage(dialog =>
                 {
                     // Ctrl+Alt+B shows the hidden Browse button; its file prompt is Mono's own dialog

@@ -106,16 +106,7 @@ namespace Flowgorithm.Tests
             FormsApp.Setup("");
             FormsApp.MustPromptLanguage = false;
             FormsApp.EditorWindow.Show();
-            pump();
-        }
-
-        static void pump()
-        {
-            for (int i = 0; i < 20; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            Ui.Pump();
         }
 
         static T field<T>(object owner, string name)
@@ -142,7 +133,7 @@ namespace Flowgorithm.Tests
             string text = Main.Translation.Get("Editor", key);
             field<MenuStrip>(FormsApp.EditorWindow, "mnuMain").Items.Cast<ToolStripMenuItem>()
                 .SelectMany(top => top.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == text).PerformClick();
-            pump();
+            Ui.Pump();
         }
 
         /// <summary>

@@ -68,27 +68,57 @@ namespace Flowgorithm.Tests
             });
         }
 
+        /// <summary>A field of the owner, declared on its class or a base class.</summary>
         public static object Field(object owner, string name)
         {
-            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (info != null) return info.GetValue(owner);
+            }
+        }
+
+        /// <summary>Lets the window messages run for a moment.</summary>
+        public static void Pump()
+        {
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Starts the editor as Program.Main does, shows it and lets its Shown run.</summary>
+        public static void Start(string argument)
+        {
+            Main.Program.Reset();
+            FormsApp.Setup(argument);
+            FormsApp.MustPromptLanguage = false;
+            FormsApp.EditorWindow.Show();
+            Pump();
+        }
+
+        /// <summary>Runs an action on the first window of type T that is shown and ready.</summary>
+        public static System.Windows.Forms.Timer WhenShown<T>(Action<T> action, Func<T, bool> ready = null) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (ready == null || ready(f)));
+                if (form != null)
+                {
+                    timer.Stop();
+                    action(form);
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         /// <summary>Closes the first modal window of the given type that opens, and keeps its text.</summary>
         public static System.Windows.Forms.Timer CloseWhenShown<T>(Action<T> seen) where T : Form
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form != null)
-                {
-                    timer.Stop();
-                    seen(form);
-                    form.Close();
-                }
-            };
-            timer.Start();
-            return timer;
+            return WhenShown<T>(form => { seen(form); form.Close(); });
         }
     }
 }
