@@ -59,6 +59,20 @@ namespace Flowgorithm.Tests
         }
 
         [Fact]
+        public void OutputOfTheLastStatementOpensTheConsoleAndTheRunEnds()
+        {
+            Ui.Run(() =>
+            {
+                Ui.Load("<output expression=\"&quot;Hello, world&quot;\" newline=\"True\"/>");
+                GUI.Run();
+                Assert.True(GUI.Console.IsOpen);
+                Assert.Equal(new[] { "Hello, world" }, lines(GUI.Console.ToText()));
+                Assert.Equal(ExecuteState.Stopped, GUI.CurrentState);
+                Assert.Contains(Main.Translation.Get("Message", "Program Ended"), GUI.Editor.Footer);
+            });
+        }
+
+        [Fact]
         public void VariableWatchListsScalarsAndArrayElements()
         {
             Ui.Run(() =>
