@@ -188,7 +188,7 @@ namespace Flowgorithm.Tests
 
             Assert.Equal(new[] {
                 "Declare None", "Assign MemoryUpdated", "While MemoryUpdated", "Assign None", "While MemoryUpdated",
-                "Assign None", "While MemoryUpdated", "Output None", "end Completed" }, steps);
+                "Assign None", "While MemoryUpdated", "Output None", "Output ConsoleUpdated", "end Completed" }, steps);
         }
 
         [Theory]
