@@ -80,6 +80,7 @@ namespace Flowgorithm
             if (target != null)
             {
                 target.Name = FunctionName;
+                Main.Program.CheckDuplicateName(target);
                 target.ReturnType = ReturnType;
                 target.ReturnVariable = ReturnType == Exp.BaseType.None ? "" : ReturnVariable;
                 target.Parameters = parameters;

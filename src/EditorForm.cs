@@ -46,6 +46,8 @@ namespace Flowgorithm
         CustomHorizontalScroll hsChart;
         Label lblFooter;
         Timer timerRun;
+        Timer timerMenu;
+        Point menuPoint;
         Command cmdSourceCode;
 
         public EditorForm(string filename)
@@ -67,6 +69,7 @@ namespace Flowgorithm
             hsChart = new CustomHorizontalScroll();
             lblFooter = new Label();
             timerRun = new Timer();
+            timerMenu = new Timer();
             SuspendLayout();
 
             menu = topMenu("File");
@@ -177,6 +180,7 @@ namespace Flowgorithm
             lblFooter.Padding = new Padding(8, 0, 8, 0);
             // timerRun
             timerRun.Tick += new EventHandler(timerRun_Tick);
+            timerMenu.Tick += new EventHandler(timerMenu_Tick);
             // EditorForm
             AutoScaleMode = AutoScaleMode.None;
             ClientSize = new Size(960, 680);
@@ -381,8 +385,9 @@ namespace Flowgorithm
 
         private void picChart_MouseDown(object sender, MouseEventArgs e)
         {
-            // A click on a shape that was already selected opens the selection menu on MouseUp;
-            // the second click of a double-click does not.
+            // A click on a shape that was already selected opens the selection menu once the
+            // double-click time has passed; the second click of a double-click stops it here.
+            timerMenu.Stop();
             wasSelected = e.Clicks == 1 && Main.Program.GetClickInfo(e.X, e.Y).IsSelected;
             Main.Program.HandleMouseDown(e.X, e.Y);
             GUI.Editor.Refresh();
@@ -413,8 +418,9 @@ namespace Flowgorithm
             else if (info.IsShape && info.Statement != null && info.IsSelected &&
                 (e.Button == MouseButtons.Right || wasSelected))
             {
-                renew(FormsApp.ClipboardMenuWindow);
-                FormsApp.ShowMenuSelected(p.X, p.Y);
+                menuPoint = p;
+                timerMenu.Interval = (e.Button == MouseButtons.Right) ? 1 : SystemInformation.DoubleClickTime;
+                timerMenu.Start();
             }
             else if (!info.IsShape && e.Button == MouseButtons.Right)
             {
@@ -434,6 +440,13 @@ namespace Flowgorithm
             {
                 popup.Dispose();
             }
+        }
+
+        private void timerMenu_Tick(object sender, EventArgs e)
+        {
+            timerMenu.Stop();
+            renew(FormsApp.ClipboardMenuWindow);
+            FormsApp.ShowMenuSelected(menuPoint.X, menuPoint.Y);
         }
 
         private void picChart_MouseDoubleClick(object sender, MouseEventArgs e)

@@ -188,6 +188,32 @@ namespace Flowgorithm.Tests
         }
 
         [Fact]
+        public void AFunctionNameThatIsNotANameOrIsTakenIsAnError()
+        {
+            Stm.Program program = Main.Program;
+            program.Reset();
+            using (new User(new object[] { "Name", "Twice", "btnOK" }, new object[] { "Name", "twice", "btnOK" }))
+            {
+                FormsApp.AddFunctionDialog();
+                FormsApp.AddFunctionDialog();
+            }
+            Stm.Function second = program.Function(2);
+            Assert.Equal("twice", second.Name);
+            Assert.Equal(Exp.Status.Code.DuplicateDef, second.SyntaxStatus.Code);
+            Assert.False(program.Function("Twice").SyntaxStatus.IsError);
+
+            foreach (var (name, code) in new[] { ("2x", Exp.Status.Code.IdentifierInvalid), ("Half", Exp.Status.Code.Ok) })
+            {
+                using (var user = new User(new object[] { "Name", name, "btnOK" }, new object[] { "btnOK" }))
+                {
+                    Assert.True(GUI.Edit(second));
+                    Assert.Equal(code, second.SyntaxStatus.Code);
+                    Assert.Equal(code != Exp.Status.Code.Ok, user.Seen.Count == 2 && user.Seen[1] is ErrorDialog);
+                }
+            }
+        }
+
+        [Fact]
         public void AFunctionGetsAReturnValueAndAParameterThatARunUses()
         {
             Stm.Program program = Main.Program;
