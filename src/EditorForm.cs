@@ -321,6 +321,9 @@ namespace Flowgorithm
                 return;
             }
             timerRun.Stop();
+            // Closing the source window first copies its language and line-number choice into
+            // the settings that are saved.
+            GUI.SourceCode.Hide();
             FormsApp.SaveSettings();
         }
 

@@ -27,6 +27,7 @@ internal class SourceCodeForm : Form, GUI.IViewScreen {
 
             SetGeneratorToKey(FormsApp.SourceCodeLanguage);
             GUI.SourceCode.ShowLineNumbers = FormsApp.SourceCodeLineNumbers;
+            DefaultFilename = Path.GetFileNameWithoutExtension(FormsApp.CurrentFilePath);
 
         // Apply settings
 

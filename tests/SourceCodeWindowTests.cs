@@ -95,6 +95,36 @@ namespace Flowgorithm.Tests
         }
 
         [Fact]
+        public void AFunctionNotShownHasTheColoursOfItsShapes()
+        {
+            Ui.Run(() =>
+            {
+                Ui.Load("<call expression=\"Greet()\"/><output expression=\"1\" newline=\"True\"/>",
+                        "<function name=\"Greet\" type=\"None\" variable=\"\"><parameters/><body>" +
+                        "<output expression=\"2\" newline=\"True\"/></body></function>");
+                GUI.Display(GUI.WindowID.SourceCode);
+                GUI.SourceCode.SetGeneratorWithKey("python");
+                var outputs = Enumerable.Range(0, GUI.SourceCode.Count).Select(i => GUI.SourceCode.Generator[i].Source)
+                    .OfType<Stm.Output>().ToArray();
+                Assert.Equal(2, outputs.Length);
+                Assert.All(outputs, o => Assert.Same(Main.Program.Styles["Output"], o.Style));
+            });
+        }
+
+        [Fact]
+        public void ExitWithTheWindowOpenSavesItsLanguage()
+        {
+            Ui.Run(() =>
+            {
+                choose(open(), "btnJava");
+                FormsApp.SourceCodeLanguage = "auto"; // as read at the start
+                FormsApp.EditorWindow.Close();
+                Assert.Equal("java", Settings.Load("Source Code Viewer", "Language", "", false));
+                Ui.Start("");
+            });
+        }
+
+        [Fact]
         public void RunScrollsTheCodeToTheRunningStatement()
         {
             Ui.Run(() =>

@@ -41,9 +41,9 @@ namespace Flowgorithm.Tests
 
         /// <summary>
         /// Starts the program's windows on this thread as Program.Main does, then loads a program
-        /// whose Main body is the given statements.
+        /// whose Main body is the given statements, followed by the given functions.
         /// </summary>
-        public static void Load(string body)
+        public static void Load(string body, string functions = "")
         {
             if (Main.Program == null) Main.Setup();
             Main.Program.Reset();
@@ -52,7 +52,7 @@ namespace Flowgorithm.Tests
             FormsApp.EditorWindow.Show();
             GUI.Halt();
             string path = Path.Combine(Path.GetTempPath(), "runwin-" + Guid.NewGuid() + ".fprg");
-            File.WriteAllText(path, "<?xml version=\"1.0\"?><program fileversion=\"3.0\"><function name=\"Main\" type=\"None\" variable=\"\"><parameters/><body>" + body + "</body></function></program>");
+            File.WriteAllText(path, "<?xml version=\"1.0\"?><program fileversion=\"3.0\"><function name=\"Main\" type=\"None\" variable=\"\"><parameters/><body>" + body + "</body></function>" + functions + "</program>");
             Main.Program.Open(path);
             File.Delete(path);
         }
