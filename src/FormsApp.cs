@@ -204,6 +204,12 @@ namespace Flowgorithm
             {
                 // The URL is handed to the shell. Failures are shown as a runtime error dialog
                 // over the editor window.
+                // On Unix, where Mono hands a URL to no launcher, xdg-open gets it.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    System.Diagnostics.Process.Start("xdg-open", url);
+                    return;
+                }
                 System.Diagnostics.Process.Start(url);
             }
             catch (Exception e)

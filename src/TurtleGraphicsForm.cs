@@ -552,6 +552,7 @@ namespace Flowgorithm
             this.DoubleBuffered = true;
             this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
             this.Name = "TurtleGraphicsForm";
+            this.StartPosition = FormStartPosition.Manual;
             this.Text = "TurtleGraphics";
             this.FormClosed += new FormClosedEventHandler(this.TurtleGraphicsForm_FormClosed);
             this.Load += new EventHandler(this.TurtleGraphics_Load);

@@ -209,6 +209,12 @@ namespace Flowgorithm.Tests
                 Assert.True(GUI.Console.IsOpen);
                 Assert.True(FormsApp.EditorWindow.Width < Screen.PrimaryScreen.WorkingArea.Width * 0.6);
 
+                // The turtle window opens in its slot the first time, beside the editor.
+                Ui.WhenShown<LayoutChooser>(dialog => click(dialog, "btnTurtleConsole"));
+                menu("Layout Windows");
+                var turtle = (Form)GUI.Turtle.ViewScreen;
+                Assert.True(turtle.Left > FormsApp.EditorWindow.Left + FormsApp.EditorWindow.Width / 2, turtle.Bounds + " beside " + FormsApp.EditorWindow.Bounds);
+
                 float size = Main.Program.Font.Size;
                 menu("Zoom In");
                 Assert.True(Main.Program.Font.Size > size);
