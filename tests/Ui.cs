@@ -17,6 +17,23 @@ namespace Flowgorithm.Tests
     {
         static readonly BlockingCollection<Action> work = start();
 
+        /// <summary>
+        /// Before the first test starts the program, the whole run's settings go to a registry folder
+        /// of its own, so the program's own settings stay as they are; the folder is removed, for the
+        /// current user and machine-wide, when the run ends.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void KeepSettingsApart()
+        {
+            Settings.RegistryFolder = "FlowchartEditor Test Run " + Guid.NewGuid().ToString("N");
+            // The test runner unloads the run's application domain when the run ends.
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) =>
+            {
+                foreach (Microsoft.Win32.RegistryKey root in new[] { Microsoft.Win32.Registry.CurrentUser, Microsoft.Win32.Registry.LocalMachine })
+                    try { root.DeleteSubKeyTree(@"Software\" + Settings.RegistryFolder, false); } catch { }
+            };
+        }
+
         static BlockingCollection<Action> start()
         {
             var queue = new BlockingCollection<Action>();
@@ -121,4 +138,11 @@ namespace Flowgorithm.Tests
             return WhenShown<T>(form => { seen(form); form.Close(); });
         }
     }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>The compiler's mark for a module initializer, which .NET Framework 4.8 does not hold.</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute { }
 }
