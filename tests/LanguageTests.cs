@@ -40,8 +40,7 @@ namespace Flowgorithm.Tests
                 Main.Translation = Main.FindTranslation("en");
             });
             Settings.RegistryFolder = savedFolder;
-            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\" + registryFolder, false);
-            try { Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\" + registryFolder, false); } catch { }
+            Ui.RemoveSettings(registryFolder);
         }
 
         /// <summary>The Language_* resources (those Main.FindTranslation reads), by name; null where no file exists.</summary>

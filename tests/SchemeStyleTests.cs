@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Flowgorithm.Tests
@@ -94,8 +93,7 @@ namespace Flowgorithm.Tests
         public void Dispose()
         {
             Ui.CloseAll();
-            foreach (RegistryKey root in new[] { Registry.CurrentUser, Registry.LocalMachine })
-                try { root.DeleteSubKeyTree("Software\\" + Settings.RegistryFolder, false); } catch { }
+            Ui.RemoveSettings(Settings.RegistryFolder);
             Settings.RegistryFolder = registryFolder;
             Directory.Delete(folder, true);
         }

@@ -147,8 +147,7 @@ namespace Flowgorithm.Tests
             finally
             {
                 Settings.RegistryFolder = folder;
-                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\FlowchartEditor Tests", false);
-                try { Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\FlowchartEditor Tests", false); } catch { }
+                Ui.RemoveSettings("FlowchartEditor Tests");
             }
         }
     }

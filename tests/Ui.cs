@@ -27,11 +27,14 @@ namespace Flowgorithm.Tests
         {
             Settings.RegistryFolder = "FlowchartEditor Test Run " + Guid.NewGuid().ToString("N");
             // The test runner unloads the run's application domain when the run ends.
-            AppDomain.CurrentDomain.DomainUnload += (sender, e) =>
-            {
-                foreach (Microsoft.Win32.RegistryKey root in new[] { Microsoft.Win32.Registry.CurrentUser, Microsoft.Win32.Registry.LocalMachine })
-                    try { root.DeleteSubKeyTree(@"Software\" + Settings.RegistryFolder, false); } catch { }
-            };
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) => RemoveSettings(Settings.RegistryFolder);
+        }
+
+        /// <summary>Removes a registry folder of settings, for the current user and machine-wide.</summary>
+        public static void RemoveSettings(string folder)
+        {
+            foreach (Microsoft.Win32.RegistryKey root in new[] { Microsoft.Win32.Registry.CurrentUser, Microsoft.Win32.Registry.LocalMachine })
+                try { root.DeleteSubKeyTree(@"Software\" + folder, false); } catch { }
         }
 
         static BlockingCollection<Action> start()
