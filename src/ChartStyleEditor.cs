@@ -868,8 +868,9 @@ namespace Flowgorithm
             {
                 // The style is loaded into a new object. The path, flags and view are updated only
                 // when LoadINI returns without throwing.
-                ChartStyle = new ChartStyle();
-                ChartStyle.LoadINI(path);
+                var loaded = new ChartStyle();
+                loaded.LoadINI(path);
+                ChartStyle = loaded;
                 setInitialValues();
                 _currentFilePath = path;
                 _changed = false;

@@ -276,6 +276,7 @@ namespace Flowgorithm.Tests
                 ChartStyle builtIn = Main.ChartStyle;
                 Flowchart.ShapeType builtInInput = builtIn["Input"].Type;
                 ChartStyle saved = null;
+                ChartStyle kept = null;
                 ChartStyle loaded = null;
                 bool wasDescriptive = false;
                 whenDialog<ChartStyleEditor>(dialog => true, dialog =>
@@ -291,6 +292,11 @@ namespace Flowgorithm.Tests
                     whenFileDialog(Path.Combine(folder, "Mine"), true);
                     field<ToolStripButton>(dialog, "btnSaveAs").PerformClick();
                     saved = dialog.ChartStyle;
+                    // A file that fails to load leaves the style being edited in place.
+                    Ui.CloseWhenShown<MessageWindow>(message => { });
+                    dialog.GetType().GetMethod("open", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+                        .Invoke(dialog, new object[] { Path.Combine(folder, "Missing.fcht") });
+                    kept = dialog.ChartStyle;
                     field<ToolStripButton>(dialog, "btnNew").PerformClick();
                     if (File.Exists(path))
                     {
@@ -303,6 +309,7 @@ namespace Flowgorithm.Tests
                 menu("Chart Style Editor");
 
                 Assert.True(File.Exists(path), "saved with the chart style extension");
+                Assert.Same(saved, kept);
                 Assert.NotSame(saved, loaded);
                 Assert.Equal("Mine", loaded.Name);
                 Assert.Equal(Flowchart.ShapeType.Trapezoid, loaded["Input"].Type);
