@@ -186,11 +186,13 @@ namespace Flowgorithm
                                 txt = renderText(msg.Text);
                                 y -= txt.Height;
                                 g.DrawImage(txt, 8, y);
+                                txt.Dispose();
                                 break;
                             case Source.Program:
                                 txt = renderText(msg.Text);
                                 y -= txt.Height;
                                 g.DrawImage(txt, 8, y);
+                                txt.Dispose();
                                 break;
                             case Source.Breakpoint:
                                 // A hidden breakpoint takes no vertical space but still counts
@@ -199,6 +201,7 @@ namespace Flowgorithm
                                     txt = renderText(messageBreakPoint);
                                     y -= txt.Height;
                                     g.DrawImage(txt, (size.Width - txt.Width) / 2, y);
+                                    txt.Dispose();
                                 }
                                 break;
                         }
@@ -206,6 +209,7 @@ namespace Flowgorithm
                         timeline--;
                     }
                 }
+                g.Dispose();
             }
         }
 
@@ -239,17 +243,20 @@ namespace Flowgorithm
                                 // User bubbles are placed against the right edge and program
                                 // bubbles against the left, in chat style.
                                 g.DrawImage(txt, size.Width - txt.Width - MessagePad, y);
+                                txt.Dispose();
                                 break;
                             case Source.Program:
                                 txt = renderProgramChat(msg.Text);
                                 y -= txt.Height + MessagePad;
                                 g.DrawImage(txt, MessagePad, y);
+                                txt.Dispose();
                                 break;
                             case Source.Breakpoint:
                                 if (showBreakpoints) {
                                     txt = renderBreakpoint();
                                     y -= txt.Height + MessagePad;
                                     g.DrawImage(txt, (size.Width - txt.Width) / 2, y);
+                                    txt.Dispose();
                                 }
                                 break;
                         }
@@ -257,6 +264,7 @@ namespace Flowgorithm
                         timeline--;
                     }
                 }
+                g.Dispose();
             }
         }
 
