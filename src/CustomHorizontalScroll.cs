@@ -338,6 +338,7 @@ namespace Flowgorithm
                 {
                     viewRange = value;
                     updateScaleAndBoxes();
+                    raiseValueChanged();
                     this.Invalidate();
                 }
             }
@@ -520,13 +521,13 @@ namespace Flowgorithm
             // ViewSize 3 caps Value at 8, showing 8..10.
             currentValue = newValue;
             // Between min and max - ViewRange
+            if (currentValue > maxScrollValue)
+            {
+                currentValue = maxScrollValue;
+            }
             if (currentValue < minValue)
             {
                 currentValue = minValue;
-            }
-            else if (currentValue > maxScrollValue)
-            {
-                currentValue = maxScrollValue;
             }
         }
 
@@ -582,15 +583,20 @@ namespace Flowgorithm
                 int scrollRange = valueRange - viewRange;
                 maxScrollValue = minValue + scrollRange;
 
+                // This clamps silently. Callers raise ValueChanged afterwards.
+                if (currentValue > maxScrollValue)
+                {
+                    currentValue = maxScrollValue;
+                }
+                if (currentValue < minValue)
+                {
+                    currentValue = minValue;
+                }
+
                 // If scrollRange is 0 or less, the whole range fits in the view. Scrolling is then
                 // off, which also keeps scale from dividing by zero or a negative.
                 if ((valueRange >= 1) && (scrollRange >= 1))
                 {
-                    // This clamps silently. Callers raise ValueChanged afterwards.
-                    if (currentValue > maxScrollValue)
-                    {
-                        currentValue = maxScrollValue;
-                    }
                     // Thumb length matches the visible share of the range. Example: slide width
                     // 200 with 3 of 11 values gives 54 px, and scale = (200 - 54) / 8 = 18.25 px
                     // per step.
@@ -687,6 +693,10 @@ namespace Flowgorithm
             {
                 g.DrawLine(p, Width - 1, 0, Width - 1, Height - 1);
             }
+            p.Dispose();
+            brArrow.Dispose();
+            pnThumb.Dispose();
+            brThumb.Dispose();
         }
 
         /// <summary>

@@ -218,6 +218,16 @@ namespace Flowgorithm.Tests
                 float size = Main.Program.Font.Size;
                 menu("Zoom In");
                 Assert.True(Main.Program.Font.Size > size);
+
+                // A chart scrolled to the right comes back into view when zooming out makes it fit.
+                FormsApp.EditorWindow.Width = 320;
+                while (GUI.Editor.CanZoom(1)) menu("Zoom In");
+                var scroll = field<CustomHorizontalScroll>(FormsApp.EditorWindow, "hsChart");
+                scroll.Value = scroll.Maximum;
+                Ui.Pump();
+                Assert.True(Main.Program.Window.X > 0);
+                while (Main.Program.Font.Size > size) menu("Zoom Out");
+                Assert.Equal(0, Main.Program.Window.X);
             });
         }
 
