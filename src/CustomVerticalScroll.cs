@@ -180,6 +180,7 @@ namespace Flowgorithm
                 {
                     viewRange = value;
                     updateScaleAndBoxes();
+                    raiseValueChanged();
                     Invalidate();
                 }
             }
@@ -347,13 +348,13 @@ namespace Flowgorithm
         private void setValue(int newValue)
         {
             currentValue = newValue;
+            if (currentValue > maxScrollValue)
+            {
+                currentValue = maxScrollValue;
+            }
             if (currentValue < minValue)
             {
                 currentValue = minValue;
-            }
-            else if (currentValue > maxScrollValue)
-            {
-                currentValue = maxScrollValue;
             }
         }
 
@@ -442,9 +443,9 @@ namespace Flowgorithm
         {
             if (canScroll)
             {
-                // The thumb top is the track top plus value times scale, so value 2 at 15.33 sits
-                // 30 pixels down.
-                thumbBox = new Rectangle(slideBox.Left, slideBox.Top + (int)(currentValue * scale), slideBox.Width, thumbLength);
+                // The thumb top is the track top plus the value's offset from Minimum times scale,
+                // so offset 2 at 15.33 sits 30 pixels down.
+                thumbBox = new Rectangle(slideBox.Left, slideBox.Top + (int)((currentValue - minValue) * scale), slideBox.Width, thumbLength);
             }
             else
             {
