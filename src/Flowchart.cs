@@ -469,7 +469,14 @@ public static class Flowchart {
 		public Point this[int index] {
 			get { return points[index]; }
 			// The point is written only when it differs, so assigning an equal point does nothing.
-			set { if (!points[index].Equals(value)) points[index] = value; }
+			set {
+				if (!points[index].Equals(value)) {
+					points[index] = value;
+					lineVector.Clear();
+					for (int i = 0; i < points.Count; i++) lineVector.Add(points[i]);
+					RefreshBounds();
+				}
+			}
 		}
 
 		public int Count { get { return points.Count; } }
@@ -778,10 +785,10 @@ public static class Flowchart {
 					}
 					// Recreate the image buffer if its size has changed
 					if ((Image.Width != newWidth) || (Image.Height != newHeight)) {
-						graphics.Dispose();
 						Image = new Bitmap(newWidth, newHeight);
 					}
 					// A new Graphics is created on every repaint, even when the bitmap is reused.
+					graphics.Dispose();
 					graphics = Graphics.FromImage(Image);
 					graphics.Clear(BackColor);
 					// Layer 1 (lines) is painted before layer 2, so shapes cover connector ends.
