@@ -422,9 +422,9 @@ namespace Flowgorithm
 					functionType=Exp.BaseType.Real;
 					break;
 				case Exp.ExpID.Char:
-					// Character access is written as string indexing with the second argument as
-					// the index.
-					code="{0}[{1}]";
+					// Character access is written as string indexing with the second argument plus
+					// one as the index, since Pascal strings start at 1.
+					code="{0}[({1}) + 1]";
 					functionType=Exp.BaseType.String;
 					break;
 				case Exp.ExpID.Cos:
