@@ -45,7 +45,7 @@ namespace Flowgorithm
             }
 
             // Emitted only when ToFixed is used; the ToFixed case in GetFunction formats as
-            // "{0}({1})" with the two argument texts.
+            // "toFixed({0}, {1})" with the two argument texts.
             if (GlobalUsage.ToFixed) // only if necessary
             {
                 Add(1, "function text = toFixed(value, digits)");
@@ -438,7 +438,7 @@ namespace Flowgorithm
 
                 case Exp.ExpID.ToFixed:
 
-                    format = "{0}({1})";
+                    format = "toFixed({0}, {1})";
                     returnType = Exp.BaseType.String;
                     break;
 
@@ -448,7 +448,7 @@ namespace Flowgorithm
                     break;
 
                 case Exp.ExpID.Len:
-                    format = "size({0})";
+                    format = "length({0})";
                     returnType = Exp.BaseType.Integer;
                     break;
 
@@ -468,7 +468,7 @@ namespace Flowgorithm
                     break;
 
                 case Exp.ExpID.Random:   // simulate Random() function
-                    format = "rand({0})";
+                    format = "floor(rand() * ({0}))";
                     returnType = Exp.BaseType.Integer;
                     break;
 
@@ -483,7 +483,7 @@ namespace Flowgorithm
                     break;
 
                 case Exp.ExpID.Size:
-                    format = "size({0})";
+                    format = "numel({0})";
                     returnType = Exp.BaseType.Integer;
                     break;
 
