@@ -105,7 +105,7 @@ namespace Flowgorithm
     /// When a name collides, a suffix is added to it; for example, "print" would become
     /// "print_value".
     /// </summary>
-    public override string VariableConflictFormat { get { return "${0}_value"; } }
+    public override string VariableConflictFormat { get { return "{0}_value"; } }
 
     /// <summary>
     /// function to get the name of the variable, handling reserved words
@@ -203,8 +203,8 @@ namespace Flowgorithm
           if (item.IsArray)
           {
             // Arrays are pre-filled with the list 0..size-1, so a size of 5 creates (0..4) with
-            // five elements. The size must format as an integer literal.
-            Add(item, indent, "my @" + mapping[item.VariableName].NewName + " = (0.." + (int.Parse(GetExp(mapping, item.ArraySize).Text) - 1) + ");");
+            // five elements. The size may be any expression.
+            Add(item, indent, "my @" + mapping[item.VariableName].NewName + " = (0..(" + GetExp(mapping, item.ArraySize).Text + ") - 1);");
           }
           else
           {
@@ -439,8 +439,8 @@ namespace Flowgorithm
           break;
         case ExpID.Size:
           // An array in scalar context gives its element count. The text comes from the operand's
-          // generated code, so "$list" becomes "@$list".
-          format = "@{0}";
+          // generated code, so "$list" becomes "scalar(@list)".
+          format = "scalar(@" + p1.Text.TrimStart('$') + ")";
           type = BaseType.Integer;
           break;
         case ExpID.Sqrt:
@@ -534,22 +534,22 @@ namespace Flowgorithm
           break;
         case OperID.LessThan:
           precedence = 4;
-          format = "{0} < {1}";
+          format = (left.IsString || right.IsString) ? "{0} lt {1}" : "{0} < {1}";
           type = BaseType.Boolean;
           break;
         case OperID.LessEqualThan:
           precedence = 4;
-          format = "{0} <= {1}";
+          format = (left.IsString || right.IsString) ? "{0} le {1}" : "{0} <= {1}";
           type = BaseType.Boolean;
           break;
         case OperID.GreaterThan:
           precedence = 4;
-          format = "{0} > {1}";
+          format = (left.IsString || right.IsString) ? "{0} gt {1}" : "{0} > {1}";
           type = BaseType.Boolean;
           break;
         case OperID.GreaterEqualThan:
           precedence = 4;
-          format = "{0} >= {1}";
+          format = (left.IsString || right.IsString) ? "{0} ge {1}" : "{0} >= {1}";
           type = BaseType.Boolean;
           break;
         case OperID.Concatenate:
