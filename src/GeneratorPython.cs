@@ -18,18 +18,19 @@ namespace Flowgorithm
         }
 
         /// <summary>
-        /// Helper code is emitted only when the program uses the feature that needs it, so the
-        /// output carries no unused imports or definitions. It is written first so the helpers are
+        /// The math module is always imported; other helper code is emitted only when the program
+        /// uses the feature that needs it. It is written first so the helpers are
         /// defined before any code that calls them.
         /// </summary>
         public override void CreateStart()
         {
             // Add Imports
+            this.Add(0, "import math");
             if (GlobalUsage.Random)
             {
                 this.Add(0, "import random");
-                this.Add(0, "");
             }
+            this.Add(0, "");
 
             // Add the Sign Function
             if (GlobalUsage.Sign)
@@ -224,17 +225,17 @@ namespace Flowgorithm
                 s = GetExp(Mapping, item.StartExpression).Text + ", " + GetExp(Mapping, item.EndExpression).Text;
                 if (item.Direction == Stm.LoopDirection.Increasing)
                 {
-                    // range() stops before its end value, so the end is pushed one step further to
+                    // range() stops before its end value, so the end is pushed one further to
                     // make the loop include the end value; e.g. start 1, end 10, step 1 gives
                     // range(1, 10 +1, 1), which yields 1 through 10.
-                    s += " +" + step + ", " + step;
+                    s += " +1, " + step;
                 }
                 else if (item.Direction == Stm.LoopDirection.Decreasing)
                 {
-                    // For a decreasing loop the end is moved one step lower and the step is
-                    // negated; e.g. start 10, end 1, step 2 gives range(10, 1 -2, -2), which
+                    // For a decreasing loop the end is moved one lower and the step is
+                    // negated; e.g. start 10, end 1, step 2 gives range(10, 1 -1, -2), which
                     // yields 10, 8, 6, 4, 2.
-                    s += " -" + step + ", -" + step;
+                    s += " -1, -" + step;
                 }
                 this.Add(item, Indent, "for " + map.NewName + " in range(" + s + "):");
                 CreateBlock(Mapping, Indent + 1, item.Body);
@@ -354,25 +355,25 @@ namespace Flowgorithm
 
             switch (func.ID)
             {
-                // The math functions are emitted without a math. prefix, so the generated script
-                // depends on those names being available unqualified.
+                // The math functions are emitted with a math. prefix, using the math module
+                // imported at the start of the script.
                 case ExpID.Abs:
-                    text = "fabs({0})";
+                    text = "math.fabs({0})";
                     type = BaseType.Real;
                     break;
 
                 case ExpID.ArcCos:
-                    text = "acos({0})";
+                    text = "math.acos({0})";
                     type = BaseType.Real;
                     break;
 
                 case ExpID.ArcSin:
-                    text = "asin({0})";
+                    text = "math.asin({0})";
                     type = BaseType.Real;
                     break;
 
                 case ExpID.ArcTan:
-                    text = "atan({0})";
+                    text = "math.atan({0})";
                     type = BaseType.Real;
                     break;
 
@@ -392,7 +393,7 @@ namespace Flowgorithm
                     break;
 
                 case ExpID.Cos:
-                    text = "cos({0})";
+                    text = "math.cos({0})";
                     type = BaseType.Real;
                     break;
 
@@ -413,12 +414,12 @@ namespace Flowgorithm
                     break;
 
                 case ExpID.Log:
-                    text = "log({0})";
+                    text = "math.log({0})";
                     type = BaseType.Real;
                     break;
 
                 case ExpID.Log10:
-                    text = "log10({0})";
+                    text = "math.log10({0})";
                     type = BaseType.Real;
                     break;
 
@@ -441,7 +442,7 @@ namespace Flowgorithm
                     break;
 
                 case ExpID.Sin:
-                    text = "sin({0})";
+                    text = "math.sin({0})";
                     type = BaseType.Real;
                     break;
 
@@ -451,12 +452,12 @@ namespace Flowgorithm
                     break;
 
                 case ExpID.Sqrt:
-                    text = "sqrt({0})";
+                    text = "math.sqrt({0})";
                     type = BaseType.Real;
                     break;
 
                 case ExpID.Tan:
-                    text = "tan({0})";
+                    text = "math.tan({0})";
                     type = BaseType.Real;
                     break;
 
