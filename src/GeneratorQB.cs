@@ -79,21 +79,21 @@ namespace Flowgorithm
                 // The DECLARE lines for the helper functions are emitted only when the program
                 // uses them. The matching bodies are emitted in CreateEnd under the same flags, so
                 // each flag check here must stay paired with its body there.
-                Add(0, "DECLARE FUNCTION ACos(Value)");
+                Add(0, "DECLARE FUNCTION ACos#(Value#)");
             }
             if (GlobalUsage.ArcSin)
             {
-                Add(0, "DECLARE FUNCTION ASin(Value)");
+                Add(0, "DECLARE FUNCTION ASin#(Value#)");
             }
             if (GlobalUsage.Log10)
             {
-                Add(0, "DECLARE FUNCTION Log10(Value)");
+                Add(0, "DECLARE FUNCTION Log10#(Value#)");
             }
             if(GlobalUsage.ToFixed)
             {
                 // The $ suffix is required because the helper returns a string. The name in this
                 // DECLARE line must match the FUNCTION ToFixed$ line in CreateEnd exactly.
-                Add(0, "DECLARE FUNCTION ToFixed$(Value, Digits)");
+                Add(0, "DECLARE FUNCTION ToFixed$(Value#, Digits)");
             }
             Add(0, "");
         }
@@ -150,35 +150,34 @@ namespace Flowgorithm
             if (GlobalUsage.ArcCos)
             {
                 Add(0, "");
-                Add(0, "FUNCTION ACos(Value)");
-                // ACos is derived from ATN as atan(sqrt(1 - x^2) / x). This divides by zero at x =
-                // 0, and for negative x it gives a result in the wrong quadrant. For example,
-                // ACos(-1) gives ATN(0), which is 0 rather than pi.
-                Add(1, "ACos = ATN(SQR(1 - Value ^ 2) / Value)");
+                Add(0, "FUNCTION ACos#(Value#)");
+                // ACos is derived from ATN as pi/2 - atan(x / sqrt(1 - x^2)), where 2 * ATN(1) is
+                // pi/2. At x = 1 or x = -1 the denominator becomes 0, so those give 0 and pi directly.
+                Add(1, "IF ABS(Value#) = 1 THEN ACos# = (1 - Value#) * 2 * ATN(1) ELSE ACos# = 2 * ATN(1) - ATN(Value# / SQR(1 - Value# ^ 2))");
                 Add(0, "END FUNCTION");
             }
             if (GlobalUsage.ArcSin)
             {
                 Add(0, "");
-                Add(0, "FUNCTION ASin(Value)");
+                Add(0, "FUNCTION ASin#(Value#)");
                 // ASin is computed as atan(x / sqrt(1 - x^2)). At x = 1 or x = -1 the denominator
-                // becomes 0.
-                Add(1, "ASin = ATN(Value / SQR(1 - Value ^ 2))");
+                // becomes 0, so those give x * pi/2 directly.
+                Add(1, "IF ABS(Value#) = 1 THEN ASin# = Value# * 2 * ATN(1) ELSE ASin# = ATN(Value# / SQR(1 - Value# ^ 2))");
                 Add(0, "END FUNCTION");
             }
             if (GlobalUsage.Log10)
             {
                 Add(0, "");
-                Add(0, "FUNCTION Log10(Value)");
+                Add(0, "FUNCTION Log10#(Value#)");
                 // QBasic's LOG is the natural logarithm, so base 10 is obtained by change of base.
                 // For example, LOG(100) / LOG(10) = 2.
-                Add(1, "Log10 = LOG(Value) / LOG(10)");
+                Add(1, "Log10# = LOG(Value#) / LOG(10)");
                 Add(0, "END FUNCTION");
             }
             if (GlobalUsage.ToFixed)
             {
                 Add(0, "");
-                Add(0, "FUNCTION ToFixed$(Value, Digits)");
+                Add(0, "FUNCTION ToFixed$(Value#, Digits)");
                 Add(1, "DIM Text$");
                 Add(1, "");
                 // STR$ adds a leading space for non-negative values, and LTRIM$ removes it. For
@@ -343,7 +342,7 @@ namespace Flowgorithm
             if (subscripts.Count == 1)
             {
                 // The DIM size is passed through as it is. QBasic treats it as the upper bound, so
-                // DIM A(n) holds n + 1 elements, which matches the UBOUND + 1 used by Size.
+                // DIM A(n) holds n + 1 elements, and Size reports UBOUND, which is n.
                 name2 += "(" + GetExp(mapping, subscripts).Text + ")";
             }
             return new GenerateExp(name2, 0, mapping[name].Type);
@@ -735,19 +734,18 @@ namespace Flowgorithm
             switch (func.ID)
             {
                 case ExpID.Abs: buildFunction = "ABS({0})"; type = BaseType.Real; break;
-                case ExpID.ArcCos: buildFunction = "ACos({0})"; type = BaseType.Real; break;
-                case ExpID.ArcSin: buildFunction = "ASin({0})"; type = BaseType.Real; break;
+                case ExpID.ArcCos: buildFunction = "ACos#({0})"; type = BaseType.Real; break;
+                case ExpID.ArcSin: buildFunction = "ASin#({0})"; type = BaseType.Real; break;
                 case ExpID.ArcTan: buildFunction = "ATN({0})"; type = BaseType.Real; break;
-                // MID$ counts character positions from 1, and the argument is passed through
-                // unchanged, so the index in the flowchart must already use QBasic numbering for
-                // the expected character to come out.
-                case ExpID.Char: buildFunction = "MID$({0}, {1}, 1)"; type = BaseType.String; break;
+                // MID$ counts character positions from 1, so the zero-based index from the
+                // flowchart is shifted up by one.
+                case ExpID.Char: buildFunction = "MID$({0}, {1} + 1, 1)"; type = BaseType.String; break;
                 case ExpID.Cos: buildFunction = "COS({0})"; type = BaseType.Real; break;
                 case ExpID.ToFixed: buildFunction = "ToFixed$({0}, {1})"; type = BaseType.String; break;
                 case ExpID.Int: buildFunction = "INT({0})"; type = BaseType.Real; break;
                 case ExpID.Len: buildFunction = "LEN({0})"; type = BaseType.Integer; break;
                 case ExpID.Log: buildFunction = "LOG({0})"; type = BaseType.Real; break;
-                case ExpID.Log10: buildFunction = "Log10({0})"; type = BaseType.Real; break;
+                case ExpID.Log10: buildFunction = "Log10#({0})"; type = BaseType.Real; break;
                 case ExpID.Pi: buildFunction = "PI"; type = BaseType.Real; break;
                 // RND yields a value in [0, 1), so INT(RND * n) gives 0 to n - 1. A non-atomic
                 // argument is wrapped, so for n = a + 1 the text becomes INT(RND * (a + 1))
@@ -755,17 +753,16 @@ namespace Flowgorithm
                 case ExpID.Random: buildFunction = arg1.IsAtomic ? "INT(RND * {0})" : "INT(RND * ({0}))"; type = BaseType.Integer; break;
                 case ExpID.Sgn: buildFunction = "SGN({0})"; type = BaseType.Integer; break;
                 case ExpID.Sin: buildFunction = "SIN({0})"; type = BaseType.Real; break;
-                // UBOUND returns the highest index, and with arrays based at zero the element
-                // count is one more. For example, DIM A(4) gives UBOUND 4 and a size of 5. The
-                // parentheses keep the + 1 grouped when the result is multiplied.
-                case ExpID.Size: buildFunction = "(UBOUND({0}) + 1)"; type = BaseType.Integer; break;
+                // UBOUND returns the highest index, which equals the size passed to DIM. For
+                // example, an array of size 4 is written DIM A(4) and gives UBOUND 4.
+                case ExpID.Size: buildFunction = "UBOUND({0})"; type = BaseType.Integer; break;
                 case ExpID.Sqrt: buildFunction = "SQR({0})"; type = BaseType.Real; break;
                 case ExpID.Tan: buildFunction = "TAN({0})"; type = BaseType.Real; break;
                 case ExpID.ToChar: buildFunction = "CHR$({0})"; type = BaseType.String; break;
                 case ExpID.ToCode: buildFunction = "ASC({0})"; type = BaseType.Integer; break;
-                // ToInteger and Int both emit INT, and only the reported type differs: Integer
-                // here, Real above. INT rounds toward negative infinity, so -2.5 becomes -3.
-                case ExpID.ToInteger: buildFunction = "INT({0})"; type = BaseType.Integer; break;
+                // ToInteger parses its string with VAL before INT, while Int above applies INT
+                // directly. INT rounds toward negative infinity, so -2.5 becomes -3.
+                case ExpID.ToInteger: buildFunction = "INT(VAL({0}))"; type = BaseType.Integer; break;
                 case ExpID.ToReal: buildFunction = "VAL({0})"; type = BaseType.Real; break;
                 case ExpID.ToString: buildFunction = "STR$({0})"; type = BaseType.String; break;
                 default:
@@ -794,11 +791,10 @@ namespace Flowgorithm
                     // quote is doubled, so the text He said "hi" is written as "He said ""hi""".
                     return new GenerateExp(toStringLiteral(instance.ToString(), "\"", new Replace('"', "\"\"")), MAX, instance.Type);
                 case BaseType.Boolean:
-                    // Booleans become 1 and 0 because the program is declared with DEFLNG. QBasic
-                    // treats any non-zero value as true, but its own comparisons return -1, so a
-                    // stored literal true and a computed true can differ when the values are
-                    // compared with =.
-                    return new GenerateExp(instance.ToBoolean() ? "1" : "0", MAX, instance.Type);
+                    // Booleans become -1 and 0 because the program is declared with DEFLNG. QBasic's
+                    // own comparisons return -1, so a stored literal true and a computed true are
+                    // equal, and NOT gives the expected result.
+                    return new GenerateExp(instance.ToBoolean() ? "-1" : "0", MAX, instance.Type);
                 default:
                     return new GenerateExp(instance.ToString(), MAX, instance.Type);
             }
@@ -846,8 +842,9 @@ namespace Flowgorithm
             }
             // The precedence numbers follow QBasic's binding order. OR is lowest at 1, then AND 2,
             // NOT 3, comparisons 4, + and - 5, * / MOD 6, unary minus 7 and ^ 8. ParanLeft and
-            // ParanRight wrap an operand whose precedence is lower, for example (a + b) * c.
-            return new GenerateExp(string.Format(buildBinary, left.ParanLeft(Precedence), right.ParanRight(Precedence)), Precedence, type);
+            // ParanRight wrap an operand whose precedence is lower, for example (a + b) * c. QBasic
+            // binds MOD more loosely than * and /, so a MOD result is marked one level lower.
+            return new GenerateExp(string.Format(buildBinary, left.ParanLeft(Precedence), right.ParanRight(Precedence)), binary.ID == OperID.Mod ? Precedence - 1 : Precedence, type);
         }
 
         /// <summary>
