@@ -63,7 +63,7 @@ namespace Flowgorithm
         {
             switch (Type)
             {
-                case Exp.BaseType.Boolean: return "Boolean";
+                case Exp.BaseType.Boolean: return "Bool";
                 case Exp.BaseType.Integer: return "Int";
                 case Exp.BaseType.Real: return "Double";
                 case Exp.BaseType.String: return "String";
@@ -609,7 +609,7 @@ namespace Flowgorithm
                     type = Exp.BaseType.Real;
                     break;
                 case Exp.OperID.Mod:
-                    precedence = 6; operation = "{0} % {1}"; type = Exp.BaseType.Real; break;
+                    precedence = 6; operation = "{0} % {1}"; type = getMathType(p1.Type, p2.Type); break;
                 case Exp.OperID.Power:
                     // Precedence 10 is above every other operator here, so any operand that is
                     // itself an operator expression is put in parentheses.
