@@ -84,9 +84,9 @@ namespace Flowgorithm
                 this.Add(0, "");
                 this.Add(0, "Function ACos(x as Double) As Double");
                 // This is the arctangent form of arccosine, built only on Atn and Sqr. 2 * Atn(1)
-                // equals pi / 2. At x = 1 or x = -1 the square root is 0, so the division by zero
-                // is raised in the generated code.
-                this.Add(1, "ACos = Atn(-x / Sqr(1 - x ^ 2)) + 2 * Atn(1)");
+                // equals pi / 2. At x = 1 or x = -1 the square root is 0, so those give 0 and pi
+                // directly.
+                this.Add(1, "If Abs(x) = 1 Then ACos = (1 - x) * 2 * Atn(1) Else ACos = Atn(-x / Sqr(1 - x ^ 2)) + 2 * Atn(1)");
                 this.Add(0, "End Function");
             }
 
@@ -94,16 +94,16 @@ namespace Flowgorithm
             {
                 this.Add(0, "");
                 this.Add(0, "Function ASin(x as Double) As Double");
-                // This uses the same identity as ACos: asin(x) = atan(x / sqrt(1 - x^2)). It is
-                // also undefined at x = 1 or x = -1.
-                this.Add(1, "ASin = Atn(x / Sqr(1 - x ^ 2))");
+                // This uses the same identity as ACos: asin(x) = atan(x / sqrt(1 - x^2)). At x = 1
+                // or x = -1 the square root is 0, so those give x * pi / 2 directly.
+                this.Add(1, "If Abs(x) = 1 Then ASin = x * 2 * Atn(1) Else ASin = Atn(x / Sqr(1 - x ^ 2))");
                 this.Add(0, "End Function");
             }
 
             if (GlobalUsage.ToFixed)
             {
                 this.Add(0, "");
-                this.Add(0, "Function ToFixed(Value As Double, Digits As Integer) As String");
+                this.Add(0, "Function ToFixed(Value As Double, Digits As Long) As String");
                 // The pattern has one zero per requested digit. For example, Digits = 2 gives the
                 // format "0.00", so 3.14159 becomes "3.14".
                 this.Add(1, "ToFixed = Format(Value, \"0.\" & String(Digits, \"0\"))");
@@ -156,7 +156,7 @@ namespace Flowgorithm
                     result = "Boolean";
                     break;
                 case Exp.BaseType.Integer:
-                    result = "Integer";
+                    result = "Long";
                     break;
                 case Exp.BaseType.Real:
                     result = "Double";
@@ -435,9 +435,9 @@ namespace Flowgorithm
                     type = Exp.BaseType.Real;
                     break;
                 case Exp.ExpID.Char:
-                    // Mid counts from 1. The {1} index is passed through unchanged, so the index
-                    // expression must already match VBA's 1-based position.
-                    name = "Mid({0}, {1}, 1)";
+                    // Mid counts from 1. The zero-based {1} index is shifted by one to match VBA's
+                    // 1-based position.
+                    name = arg2.IsAtomic ? "Mid({0}, {1} + 1, 1)" : "Mid({0}, ({1}) + 1, 1)";
                     type = Exp.BaseType.String;
                     break;
                 case Exp.ExpID.Cos:
@@ -461,7 +461,7 @@ namespace Flowgorithm
                     type = Exp.BaseType.Real;
                     break;
                 case Exp.ExpID.Log10:
-                    name = "Log10({0})";
+                    name = "(Log({0}) / Log(10))";
                     type = Exp.BaseType.Real;
                     break;
                 case Exp.ExpID.Pi:
@@ -484,10 +484,10 @@ namespace Flowgorithm
                     type = Exp.BaseType.Real;
                     break;
                 case Exp.ExpID.Size:
-                    // VBA arrays here are declared with an upper bound rather than a count, so the
-                    // size is UBound + 1. For example, an array declared with bound 9 reports a
+                    // VBA arrays here are declared with the element count as the upper bound, so
+                    // the size is UBound. For example, an array declared with bound 10 reports a
                     // size of 10.
-                    name = "(UBound({0}) + 1)";
+                    name = "UBound({0})";
                     type = Exp.BaseType.Integer;
                     break;
                 case Exp.ExpID.Sqrt:
@@ -663,8 +663,9 @@ namespace Flowgorithm
             // Operands are parenthesised only when their own level is lower than this operator's
             // level, so the precedence numbers must follow VBA's operator order. For example, (a +
             // b) * c keeps its parentheses because Add is level 5 and Multiply is level 6, while a
-            // * b + c gets none.
-            return new GenerateExp(String.Format(oper, left.ParanLeft(PrecLevel), right.ParanRight(PrecLevel)), PrecLevel, type);
+            // * b + c gets none. VBA binds Mod more loosely than * and /, so a Mod result is marked
+            // one level lower.
+            return new GenerateExp(String.Format(oper, left.ParanLeft(PrecLevel), right.ParanRight(PrecLevel)), binary.ID == Exp.OperID.Mod ? PrecLevel - 1 : PrecLevel, type);
         }
 
         public override GenerateExp GetUnary(NameMapList Mapping, Exp.UnaryOperator Operator)
