@@ -262,6 +262,8 @@ namespace Flowgorithm {
             get { return program; }
             set {
                 program = value;
+                program.SetStyles(currentColorScheme);
+                program.SetShapes(currentChartConfig.Shapes);
                 updateTranslation();
             }
         }
