@@ -240,8 +240,8 @@ namespace Flowgorithm
             {
                 doc.DefaultPageSettings.Landscape = optLandscape.Checked;
                 doc.DefaultPageSettings.Margins = new Margins(marginLeft, marginRight, marginTop, marginBottom);
-                dialog.PrinterSettings.PrinterName = printerName;
                 dialog.Document = doc;
+                dialog.PrinterSettings.PrinterName = printerName;
                 dialog.AllowSomePages = false;
                 dialog.AllowCurrentPage = false;
                 if (dialog.ShowDialog() == DialogResult.OK)
@@ -642,7 +642,7 @@ namespace Flowgorithm
             this.lblMargins.Text = "Margins:";
             this.lblMargins.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // lblLandscape
-            this.lblLandscape.Location = new System.Drawing.Point(404, 372);
+            this.lblLandscape.Location = new System.Drawing.Point(404, 316);
             this.lblLandscape.Name = "lblLandscape";
             this.lblLandscape.Size = new System.Drawing.Size(48, 48);
             this.lblLandscape.TabIndex = 131;
@@ -719,7 +719,7 @@ namespace Flowgorithm
             this.txtMarginBottom.Size = new System.Drawing.Size(80, 32);
             this.txtMarginBottom.TabIndex = 12;
             // lblPortrait
-            this.lblPortrait.Location = new System.Drawing.Point(404, 316);
+            this.lblPortrait.Location = new System.Drawing.Point(404, 372);
             this.lblPortrait.Name = "lblPortrait";
             this.lblPortrait.Size = new System.Drawing.Size(48, 48);
             this.lblPortrait.TabIndex = 132;

@@ -150,6 +150,12 @@ namespace Flowgorithm.Tests
                 var dialog = new PrintFlowchart { Program = Main.Program, DocumentName = "Sample", ColorScheme = Main.ColorScheme, ChartStyle = Main.ChartStyle };
                 dialog.GetType().GetField("printList", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(dialog, new ArrayList { Main.Program.Function(0) });
+                // Each orientation's picture sits beside its own option.
+                foreach (string orientation in new[] { "Landscape", "Portrait" })
+                {
+                    Control picture = field<Label>(dialog, "lbl" + orientation), option = field<CustomOption>(dialog, "opt" + orientation);
+                    Assert.InRange(option.Top + option.Height / 2, picture.Top, picture.Bottom);
+                }
 
                 // A letter page at 100 dots per inch with 0.75 inch margins.
                 using (var page = new Bitmap(850, 1100))
