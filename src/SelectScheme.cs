@@ -287,55 +287,61 @@ namespace Flowgorithm
       // download runs on the UI thread. Every exit must reach the matching setWorking(false)
       // below.
       setWorking(true);
-      if (url != "")
+      try
       {
-        // Downloaded schemes are cached by file name without extension, so two URLs with the same
-        // file name share one cache entry.
-        string code = Path.GetFileNameWithoutExtension(url);
-        if (Main.DownloadedSchemeCache.Contains(code))
+        if (url != "")
         {
-          this.ColorScheme = Main.DownloadedSchemeCache[code];
-          updatePreview();
-        }
-        else
-        {
-          lblPreviewBox.BackColor = FormsApp.GetWindowColor(FormsApp.WindowColor.WindowBody).FillColor;
-          lblPreviewBox.Image = FormsApp.Icons["header hourglass"];
-          // Forces the hourglass to paint now, because the synchronous download below keeps the
-          // message loop from painting it.
-          lblPreviewBox.Refresh();
-          string content;
-          DateTime start = DateTime.Now;
-          content = downloadText(url);
-          TimeSpan diff = DateTime.Now - start;
-          // Holds the hourglass on screen for at least 500 ms. A 120 ms download sleeps 380 ms; a
-          // download over 500 ms adds no wait.
-          int wait = 500 - (int)diff.TotalMilliseconds;
-          if (wait > 0)
-            System.Threading.Thread.Sleep(wait);
-          // An empty result covers both a failed request and an empty file. The default scheme is
-          // stored, but the preview keeps the not-found icon instead of being redrawn.
-          if (content == "")
+          // Downloaded schemes are cached by file name without extension, so two URLs with the same
+          // file name share one cache entry.
+          string code = Path.GetFileNameWithoutExtension(url);
+          if (Main.DownloadedSchemeCache.Contains(code))
           {
-            lblPreviewBox.BackColor = Color.White;
-            lblPreviewBox.Image = FormsApp.Icons["header file not found"];
-            lblPreviewBox.Refresh();
-            this.ColorScheme = new ColorScheme();
+            this.ColorScheme = Main.DownloadedSchemeCache[code];
+            updatePreview();
           }
           else
           {
-            this.ColorScheme = new ColorScheme(content);
-            this.ColorScheme.Code = code;
-            Main.DownloadedSchemeCache.Add(this.ColorScheme);
-            // Keeps at most 12 downloaded schemes in the shared cache.
-            Main.DownloadedSchemeCache.RemoveFromTopIfOver(12);
-            updatePreview();
+            lblPreviewBox.BackColor = FormsApp.GetWindowColor(FormsApp.WindowColor.WindowBody).FillColor;
+            lblPreviewBox.Image = FormsApp.Icons["header hourglass"];
+            // Forces the hourglass to paint now, because the synchronous download below keeps the
+            // message loop from painting it.
+            lblPreviewBox.Refresh();
+            string content;
+            DateTime start = DateTime.Now;
+            content = downloadText(url);
+            TimeSpan diff = DateTime.Now - start;
+            // Holds the hourglass on screen for at least 500 ms. A 120 ms download sleeps 380 ms; a
+            // download over 500 ms adds no wait.
+            int wait = 500 - (int)diff.TotalMilliseconds;
+            if (wait > 0)
+              System.Threading.Thread.Sleep(wait);
+            // An empty result covers both a failed request and an empty file. The default scheme is
+            // stored, but the preview keeps the not-found icon instead of being redrawn.
+            if (content == "")
+            {
+              lblPreviewBox.BackColor = Color.White;
+              lblPreviewBox.Image = FormsApp.Icons["header file not found"];
+              lblPreviewBox.Refresh();
+              this.ColorScheme = new ColorScheme();
+            }
+            else
+            {
+              this.ColorScheme = new ColorScheme(content);
+              this.ColorScheme.Code = code;
+              Main.DownloadedSchemeCache.Add(this.ColorScheme);
+              // Keeps at most 12 downloaded schemes in the shared cache.
+              Main.DownloadedSchemeCache.RemoveFromTopIfOver(12);
+              updatePreview();
+            }
+
+
           }
-
-
         }
       }
-      setWorking(false);
+      finally
+      {
+        setWorking(false);
+      }
     }
 
     private void SelectScheme_Shown(object sender, EventArgs e)
