@@ -149,8 +149,8 @@ namespace Flowgorithm {
 
         /// <summary>
         /// Default precedence levels, from loosest to tightest: or 1, and 2, comparisons 3, concat
-        /// 4, arithmetic 5, power 7, unary 8, functions 100. Subclasses are expected to keep this
-        /// ordering consistent with the target language.
+        /// 4, add and subtract 5, multiply and divide 6, power 7, unary 8, functions 100.
+        /// Subclasses are expected to keep this ordering consistent with the target language.
         /// </summary>
         public virtual ExpFormat FormatExpOr(ExpFormat left, ExpFormat right) {
             return new ExpFormat("{left} or {right}", 1, Exp.BaseType.Boolean);
@@ -197,11 +197,11 @@ namespace Flowgorithm {
         }
 
         public virtual ExpFormat FormatExpMultiply(ExpFormat left, ExpFormat right) {
-            return new ExpFormat("{left} * {right}", 5, Exp.BaseType.Real);
+            return new ExpFormat("{left} * {right}", 6, Exp.BaseType.Real);
         }
 
         public virtual ExpFormat FormatExpDivide(ExpFormat left, ExpFormat right) {
-            return new ExpFormat("{left} / {right}", 5, Exp.BaseType.Real);
+            return new ExpFormat("{left} / {right}", 6, Exp.BaseType.Real);
         }
 
         public virtual ExpFormat FormatExpPower(ExpFormat left, ExpFormat right) {
@@ -364,7 +364,7 @@ namespace Flowgorithm {
             GenerateExp result = new GenerateExp();
             GenerateExp generateExp = GetExp(mapping, binary.Left);
             GenerateExp generateExp2 = GetExp(mapping, binary.Right);
-            return new GenerateExp(generateExp.Text + binary.ToString() + generateExp2.Text, MAX, Exp.BaseType.None);
+            return new GenerateExp("(" + generateExp.Text + binary.ToString() + generateExp2.Text + ")", MAX, Exp.BaseType.None);
         }
 
         public virtual GenerateExp GetUnary(NameMapList mapping, Exp.UnaryOperator unary) {
