@@ -1026,6 +1026,8 @@ namespace Flowgorithm
                     p.X += deltaX;
                     p.Y += deltaY;
                 }
+                region.Left = region.Left + deltaX;
+                region.Top = region.Top + deltaY;
                 left += deltaX;
                 top += deltaY;
             }
@@ -2170,7 +2172,7 @@ namespace Flowgorithm
                 box = scaleRectangle(segments.Rectangle, drawing.Scale, incPixelX, incPixelY);
 					
 				unitsPerChar = drawing.Scale * drawing.UnitsPerChar;
-                incX = box.Left + box.Width / 2;
+                incX = Format.CenterHorizontal ? box.Left + box.Width / 2 : box.Left;
 
                 file.Add(EMR.SetBkMode, 1);
                 file.Add(EMR.SetTextColor, ForeColor);
