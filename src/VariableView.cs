@@ -779,17 +779,26 @@ namespace Flowgorithm
 		}
 		void drawName(string text, Flowchart.Style style, int x, int y, int width, Graphics g)
 		{
-			g.DrawImage(renderName(text, style, width).Bitmap, x, y);
+			using(Bitmap bitmap = renderName(text, style, width).Bitmap)
+			{
+				g.DrawImage(bitmap, x, y);
+			}
 		}
 		void drawValue(string text, Flowchart.Style style, int x, int y, int width, Graphics g)
 		{
-			g.DrawImage(renderValue(text, style, width).Bitmap, x, y);
+			using(Bitmap bitmap = renderValue(text, style, width).Bitmap)
+			{
+				g.DrawImage(bitmap, x, y);
+			}
 		}
 		void drawArray(int subscript, string text, Flowchart.Style subscriptStyle, Flowchart.Style valueStyle, int x, int y, int width, Graphics g)
 		{
-			g.DrawImage(renderArray(subscript,
-			                        text, subscriptStyle,
-			                        valueStyle, width).Bitmap, x, y);
+			using(Bitmap bitmap = renderArray(subscript,
+			                                  text, subscriptStyle,
+			                                  valueStyle, width).Bitmap)
+			{
+				g.DrawImage(bitmap, x, y);
+			}
 		}
 		RenderResult renderArray(int subscript, string text, Flowchart.Style subscriptStyle, Flowchart.Style valueStyle, int maxWidth)
 		{
@@ -871,6 +880,7 @@ namespace Flowgorithm
 				// Row pitch is the height of one rendered box minus the pixels adjacent boxes
 				// overlap, so neighbouring rows share a border line instead of doubling it.
 				result   = renderName("Test", styleBoolean, size.Width);
+				result.Bitmap.Dispose();
 				boxHeight = result.Height - result.Overlap;
 				for(j = 0; j < rendered.Count; j++)
 				{
@@ -910,6 +920,7 @@ namespace Flowgorithm
 						i += boxHeight;
 					}
 				}
+				g.Dispose();
 			}
 		}
 		/// <summary>
