@@ -254,8 +254,15 @@ namespace Flowgorithm
 			else
 			{
 				// Everything fits, so scroll back to the top before disabling the bar.
+				bool wasScrolled = vsVariables.Value != 0;
 				vsVariables.Value = 0;
 				vsVariables.Enabled = false;
+				// the image was drawn with the old offset, so draw it again from the top
+				if (wasScrolled)
+				{
+					drawVariables();
+					return;
+				}
 			}
 
 			// add a border on the top and left & bottom if needed
@@ -414,13 +421,13 @@ namespace Flowgorithm
 		private void btnColumns_Click(object sender, EventArgs e)
 		{
 			useColumns = !useColumns;
-			Redraw();
+			RefreshControls();
 		}
 
 		private void btnShowName_Click(object sender, EventArgs e)
 		{
 			useName = !useName;
-			Redraw();
+			RefreshControls();
 		}
 
 		private void btnDarkTheme_Click(object sender, EventArgs e)
