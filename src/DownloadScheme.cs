@@ -221,63 +221,68 @@ namespace Flowgorithm
             // closing stay disabled.
             setWorking(true);
 
-            if (url != "")
+            try
             {
-                string filename = Path.GetFileNameWithoutExtension(url);
-                if (Main.DownloadedSchemeCache.Contains(filename))
+                if (url != "")
                 {
-                    ColorScheme = Main.DownloadedSchemeCache[filename];
-                    updatePreview();
-                }
-                else
-                {
-                    // The hourglass is shown over the page colour of the scheme currently
-                    // selected.
-                    lblPreviewBox.BackColor = ColorScheme["Page"].FillColor;
-                    lblPreviewBox.Image = FormsApp.Icons["header hourglass"];
-                    // Refresh forces a repaint now, because the blocking download below would
-                    // otherwise stop the hourglass from being drawn.
-                    lblPreviewBox.Refresh();
- 
-                    // MAKE SURE THAT WE DID NOT DOWNLOAD TOO QUICKLY SHOWING THIS IMAGE
-                    // WE ACTUALLY WANT A BIT OF INDICATION THAT WORK DID OCCUR
-                    string content;
-                    // The wait image must stay up for at least 500 ms so the user sees that work
-                    // happened. If the download takes 120 ms, the thread sleeps 380 ms; if it
-                    // takes 600 ms, the result yields a negative value and there is no sleep. Both
-                    // the download and the sleep block the UI thread.
-                    DateTime before = DateTime.Now;
-                    content = downloadText(url);
-                    TimeSpan ts = DateTime.Now - before;
-                    int sleep = 500 - (int)ts.TotalMilliseconds;
-                    if (sleep > 0)
-                        Thread.Sleep(sleep);
-
-                    // downloadText returns "" on any failure, so an empty or all-whitespace file
-                    // is also treated as not found. The default scheme is then what OK returns.
-                    if (content == "")
+                    string filename = Path.GetFileNameWithoutExtension(url);
+                    if (Main.DownloadedSchemeCache.Contains(filename))
                     {
-                        lblPreviewBox.BackColor = Color.White;
-                        lblPreviewBox.Image = FormsApp.Icons["header file not found"];
-                        lblPreviewBox.Refresh();
-                        ColorScheme = new ColorScheme();
+                        ColorScheme = Main.DownloadedSchemeCache[filename];
+                        updatePreview();
                     }
                     else
                     {
-                        ColorScheme = new ColorScheme(content);
-                        ColorScheme.Code = filename;
-                        ColorScheme.Name = translatedName;
-                        Main.DownloadedSchemeCache.Add(ColorScheme);
-                        // The cache is keyed by file name without extension, so two URLs with the
-                        // same file name share one entry. It is trimmed to 12 entries after each
-                        // add.
-                        Main.DownloadedSchemeCache.RemoveFromTopIfOver(12);
-                        updatePreview();
+                        // The hourglass is shown over the page colour of the scheme currently
+                        // selected.
+                        lblPreviewBox.BackColor = ColorScheme["Page"].FillColor;
+                        lblPreviewBox.Image = FormsApp.Icons["header hourglass"];
+                        // Refresh forces a repaint now, because the blocking download below would
+                        // otherwise stop the hourglass from being drawn.
+                        lblPreviewBox.Refresh();
+     
+                        // MAKE SURE THAT WE DID NOT DOWNLOAD TOO QUICKLY SHOWING THIS IMAGE
+                        // WE ACTUALLY WANT A BIT OF INDICATION THAT WORK DID OCCUR
+                        string content;
+                        // The wait image must stay up for at least 500 ms so the user sees that work
+                        // happened. If the download takes 120 ms, the thread sleeps 380 ms; if it
+                        // takes 600 ms, the result yields a negative value and there is no sleep. Both
+                        // the download and the sleep block the UI thread.
+                        DateTime before = DateTime.Now;
+                        content = downloadText(url);
+                        TimeSpan ts = DateTime.Now - before;
+                        int sleep = 500 - (int)ts.TotalMilliseconds;
+                        if (sleep > 0)
+                            Thread.Sleep(sleep);
+
+                        // downloadText returns "" on any failure, so an empty or all-whitespace file
+                        // is also treated as not found. The default scheme is then what OK returns.
+                        if (content == "")
+                        {
+                            lblPreviewBox.BackColor = Color.White;
+                            lblPreviewBox.Image = FormsApp.Icons["header file not found"];
+                            lblPreviewBox.Refresh();
+                            ColorScheme = new ColorScheme();
+                        }
+                        else
+                        {
+                            ColorScheme = new ColorScheme(content);
+                            ColorScheme.Code = filename;
+                            ColorScheme.Name = translatedName;
+                            Main.DownloadedSchemeCache.Add(ColorScheme);
+                            // The cache is keyed by file name without extension, so two URLs with the
+                            // same file name share one entry. It is trimmed to 12 entries after each
+                            // add.
+                            Main.DownloadedSchemeCache.RemoveFromTopIfOver(12);
+                            updatePreview();
+                        }
                     }
                 }
             }
-
-            setWorking(false);
+            finally
+            {
+                setWorking(false);
+            }
         }
 
         private void btnHomepage_Click(object sender, EventArgs e)
