@@ -584,14 +584,7 @@ namespace Flowgorithm
                 maxScrollValue = minValue + scrollRange;
 
                 // This clamps silently. Callers raise ValueChanged afterwards.
-                if (currentValue > maxScrollValue)
-                {
-                    currentValue = maxScrollValue;
-                }
-                if (currentValue < minValue)
-                {
-                    currentValue = minValue;
-                }
+                setValue(currentValue);
 
                 // If scrollRange is 0 or less, the whole range fits in the view. Scrolling is then
                 // off, which also keeps scale from dividing by zero or a negative.
