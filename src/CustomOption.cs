@@ -545,7 +545,7 @@ namespace Flowgorithm
 
         private void lblCaption_MouseDown(object sender, MouseEventArgs e)
         {
-            handleClick(e);
+            // Raising this control's MouseDown runs handleClick through CustomOption_MouseDown.
             base.OnMouseDown(e);
         }
 

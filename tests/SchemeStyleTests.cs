@@ -278,7 +278,7 @@ namespace Flowgorithm.Tests
                 ChartStyle saved = null;
                 ChartStyle kept = null;
                 ChartStyle loaded = null;
-                bool wasDescriptive = false;
+                bool wasDescriptive = false, backByCaption = false;
                 whenDialog<ChartStyleEditor>(dialog => true, dialog =>
                 {
                     mouseDown(field<PictureBox>(dialog, "picInput"));
@@ -287,6 +287,11 @@ namespace Flowgorithm.Tests
                     mouseDown(field<PictureBox>(dialog, "picShapeDiamond"));
                     wasDescriptive = dialog.ChartStyle["While"].IsDescriptive;
                     mouseDown(field<CustomOption>(dialog, "chkDescriptive"));
+                    // A press on the option's caption toggles it once: back, then over again.
+                    Label caption = field<Label>(field<CustomOption>(dialog, "chkDescriptive"), "lblCaption");
+                    mouseDown(caption);
+                    backByCaption = dialog.ChartStyle["While"].IsDescriptive == wasDescriptive;
+                    mouseDown(caption);
                     field<CustomTextBox>(dialog, "txtName").Text = "Mine";
                     // Saved under "All Files" with a bare name: the style's own extension is added.
                     whenFileDialog(Path.Combine(folder, "Mine"), true);
@@ -314,6 +319,7 @@ namespace Flowgorithm.Tests
                 Assert.Equal("Mine", loaded.Name);
                 Assert.Equal(Flowchart.ShapeType.Trapezoid, loaded["Input"].Type);
                 Assert.Equal(!wasDescriptive, loaded["While"].IsDescriptive);
+                Assert.True(backByCaption, "a press on the caption toggles once");
                 for (int i = 0; i < saved.Count; i++)
                 {
                     Assert.Equal(saved[i].Type, loaded[saved.NameAt(i)].Type);
