@@ -186,9 +186,9 @@ namespace SimpleXML
             {
                   //<XMLDOC> ::= LtQuestion Name <Attributes> QuestionGt <Nodes>
                 case ProductionIndex.Xmldoc_Ltquestion_Name_Questiongt:
-                    // R[4] is the <Nodes> after the declaration, which by now is a NodeList, so
-                    // `as Node` gives null and root.Name would throw on the next line.
-                    Node root = R[4].Data as Node;
+                    // R[4] is the <Nodes> after the declaration, a NodeList whose first node is
+                    // the root.
+                    Node root = (R[4].Data as NodeList)[0];
                     NewObject = new Document(root.Name)
                     {
                         Nodes = root.Nodes,
@@ -198,7 +198,7 @@ namespace SimpleXML
 
                   //<XMLDOC> ::= <Nodes>
                 case ProductionIndex.Xmldoc:
-                    root = R[0].Data as Node;
+                    root = (R[0].Data as NodeList)[0];
                     NewObject = new Document(root.Name)
                     {
                         Nodes = root.Nodes,
