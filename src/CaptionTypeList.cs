@@ -8,12 +8,9 @@ namespace Flowgorithm
         /// Unknown caption names resolve to Default, which stays null until a "default caption" key
         /// in the main section sets it.
         /// </summary>
-        public override object NotFound
+        public override object NotFound(string name)
         {
-            get 
-            { 
-                return Default; 
-            }
+            return Default;
         }
 
         public int Add(string name, string type)

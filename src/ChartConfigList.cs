@@ -8,12 +8,9 @@ namespace Flowgorithm
         /// <summary>
         /// Lookups of an unknown code fall back to the first config in the list.
         /// </summary>
-        public override object NotFound
+        public override object NotFound(string name)
         {
-            get 
-            { 
-                return base[0];
-            }
+            return base[0];
         }
 
         public int Add(ChartConfig config)
